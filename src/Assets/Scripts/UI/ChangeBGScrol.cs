@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ChangeBGScrol : MonoBehaviour {
+	
+	public float Speed;
+	public GameObject BGImg;
+	public ParticleSystem Effect;
+	
+	
+	void Start () {
+	}
+	
+	
+	void Update () {
+
+	}
+	
+	void Enable ()
+	{
+
+	}
+	
+}
