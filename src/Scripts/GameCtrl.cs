@@ -29,6 +29,13 @@ public class GameCtrl : MonoBehaviour
     public static bool IsFirstTutorial = true;
     public bool IsAdmob = false;
 
+    // 업적 보상 상점 아이템 : 보상 인덱스(1~4) -> 아이템 SN
+    public enum eItemNum
+    {
+        N_MAX = 1, SM_MAX, WM_MAX, UM_MAX,
+        NM_SHOP_ITEM_BOOSTER = 4, NM_SHOP_ITEM_REVIVE = 7, NM_SHOP_ITEM_COIN, NM_SHOP_ITEM_DOUBLE
+    }
+
     private static GameCtrl m_Instance;
 
     #region Init Function

@@ -163,7 +163,7 @@ public class PatchManager : MonoBehaviour
         }
     }
 
-    public void UnloadAsset( string name , bool IsAllObject )
+    public void UnloadAsset( string name , bool IsAllObject = false )
     {
         GameCtrl.DebugPrint( "UnloadAsset : " + name );
         if ( _PatchDataList.ContainsKey( name ) )

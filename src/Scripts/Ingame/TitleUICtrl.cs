@@ -1287,13 +1287,13 @@ public class TitleUICtrl : MonoBehaviour
 			for(int i = 0 ; i < jsonData.list.Count ; i++)
 			{
 				JSONObject jsonItem = jsonData[i];
-				ShopBuyItemData data = new ShopBuyItemData();
-				data.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
-				data.Cost = int.Parse(jsonItem.GetField("Cost").ToString());
-				data.Type = (ShopBuyItemData.TYPE)(int.Parse(jsonItem.GetField("ItemAttributeType").ToString()));
-				data.Value = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
-				data.NextValue = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
-				DataCtrl.GetInstance().ShopDataList.ItemList.Add(data);
+				ShopBuyItemData data_ = new ShopBuyItemData();
+				data_.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
+				data_.Cost = int.Parse(jsonItem.GetField("Cost").ToString());
+				data_.Type = (ShopBuyItemData.TYPE)(int.Parse(jsonItem.GetField("ItemAttributeType").ToString()));
+				data_.Value = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
+				data_.NextValue = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
+				DataCtrl.GetInstance().ShopDataList.ItemList.Add(data_);
 			}
 
 			// Roulette
@@ -1310,24 +1310,24 @@ public class TitleUICtrl : MonoBehaviour
 			for(int i = 0 ; i < jsonInApp.list.Count ; i++)
 			{
 				JSONObject jsonItem = jsonInApp[i];
-				STCoustData data = new STCoustData();
-				data.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
-				data.nType = int.Parse(jsonItem.GetField("ItemType").ToString());
-				data.nBuyType = int.Parse(jsonItem.GetField("ItemBuyType").ToString());
-				data.PriceKR = int.Parse(jsonItem.GetField("ItemPrice_KR").ToString());
-				data.PriceUS = float.Parse(jsonItem.GetField("ItemPrice_US").ToString());
-				data.BuyCount = int.Parse(jsonItem.GetField("ItemBuyCount").ToString());
+				STCoustData data_ = new STCoustData();
+				data_.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
+				data_.nType = int.Parse(jsonItem.GetField("ItemType").ToString());
+				data_.nBuyType = int.Parse(jsonItem.GetField("ItemBuyType").ToString());
+				data_.PriceKR = int.Parse(jsonItem.GetField("ItemPrice_KR").ToString());
+				data_.PriceUS = float.Parse(jsonItem.GetField("ItemPrice_US").ToString());
+				data_.BuyCount = int.Parse(jsonItem.GetField("ItemBuyCount").ToString());
 				
-				switch(data.nType)
+				switch(data_.nType)
 				{
 				case 1:
-					DataCtrl.GetInstance().ShopDataList.GoldDataList.Add(data);
+					DataCtrl.GetInstance().ShopDataList.GoldDataList.Add(data_);
 					break;
 				case 2:
-					DataCtrl.GetInstance().ShopDataList.TokenDataList.Add(data);
+					DataCtrl.GetInstance().ShopDataList.TokenDataList.Add(data_);
 					break;
 				case 3:
-					DataCtrl.GetInstance().ShopDataList.CashDataList.Add(data);
+					DataCtrl.GetInstance().ShopDataList.CashDataList.Add(data_);
 					break;
 				}
 			}
@@ -1360,14 +1360,14 @@ public class TitleUICtrl : MonoBehaviour
 				JSONObject jsonItem = jsonData[i];
 				int sn = int.Parse(jsonItem.GetField("ItemSN").ToString());
 
-				foreach(ShopBuyItemData data in DataCtrl.GetInstance().ShopDataList.ItemList)
+				foreach(ShopBuyItemData data_ in DataCtrl.GetInstance().ShopDataList.ItemList)
 				{
-					if(data.SN == sn)
+					if(data_.SN == sn)
 					{
-						data.Level = int.Parse(jsonItem.GetField("CurrentUpgradeItemLevel").ToString());
-						data.Cost = int.Parse(jsonItem.GetField("NextUpgradeCost").ToString());
-						data.Value = float.Parse(jsonItem.GetField("CurrentItemAttributeValue").ToString());
-						data.NextValue = float.Parse(jsonItem.GetField("NextItemAttributeValue").ToString());
+						data_.Level = int.Parse(jsonItem.GetField("CurrentUpgradeItemLevel").ToString());
+						data_.Cost = int.Parse(jsonItem.GetField("NextUpgradeCost").ToString());
+						data_.Value = float.Parse(jsonItem.GetField("CurrentItemAttributeValue").ToString());
+						data_.NextValue = float.Parse(jsonItem.GetField("NextItemAttributeValue").ToString());
 						break;
 					}
 				}
@@ -1410,11 +1410,11 @@ public class TitleUICtrl : MonoBehaviour
 				if(jsonItem == null || jsonItem.type == JSONObject.Type.NULL) break;
 
 				int sn = int.Parse(jsonItem.GetField("CharacterSN").ToString());
-				ItemData data = new ItemData();
-				data.SN = sn;
-				data.ID = DataCtrl.GetInstance().ShopDataList.GetCharacterData(sn).SN;
-				data.Value = 1;
-				DataCtrl.GetInstance().CharacterList.Add(data);
+				ItemData data_ = new ItemData();
+				data_.SN = sn;
+				data_.ID = DataCtrl.GetInstance().ShopDataList.GetCharacterData(sn).SN;
+				data_.Value = 1;
+				DataCtrl.GetInstance().CharacterList.Add(data_);
 
 				// head
 				JSONObject jsonHead = jsonItem.GetField("head_list");
@@ -1487,12 +1487,12 @@ public class TitleUICtrl : MonoBehaviour
 				int value = int.Parse(item.GetField("ItemCount").ToString());
 				int level = int.Parse(item.GetField("ItemLevel").ToString());
 				
-				BuyItemData data = new BuyItemData();
-				data.ID = sn;
-				data.Value = value;
-				data.Level = level;
+				BuyItemData data_ = new BuyItemData();
+				data_.ID = sn;
+				data_.Value = value;
+				data_.Level = level;
 				
-				DataCtrl.GetInstance().ItemList.Add(data);
+				DataCtrl.GetInstance().ItemList.Add(data_);
 			}
 
 			JSONObject jsonSelect = workObj.GetField("character_set_list");
@@ -2001,27 +2001,27 @@ public class TitleUICtrl : MonoBehaviour
 					int headSN = int.Parse(chatData.GetField("HeadSN").ToString());
 					int bodySN = int.Parse(chatData.GetField("BodySN").ToString());
 					
-					Shop_SkinData		data = DataCtrl.GetInstance().ShopDataList.GetCharacterData(charSN);
-					if(data != null)
+					Shop_SkinData		data_ = DataCtrl.GetInstance().ShopDataList.GetCharacterData(charSN);
+					if(data_ != null)
 					{
-						DataCtrl.GetInstance().SetCharacterData(data.SkinSN, data.SN);
+						DataCtrl.GetInstance().SetCharacterData(data_.SkinSN, data_.SN);
 					}
 					
-					data = DataCtrl.GetInstance().ShopDataList.GetHeadData(headSN);
-					if(data != null)
+					data_ = DataCtrl.GetInstance().ShopDataList.GetHeadData(headSN);
+					if(data_ != null)
 					{
-						DataCtrl.GetInstance().SetHeadData(data.SkinSN, data.Grade, data.SN, data.SubSN);
-						GetInstance().SetHead(data.Grade, data.SubSN);
+						DataCtrl.GetInstance().SetHeadData(data_.SkinSN, data_.Grade, data_.SN, data_.SubSN);
+						GetInstance().SetHead(data_.Grade, data_.SubSN);
 					}
 					
-					data = DataCtrl.GetInstance().ShopDataList.GetBodyData(bodySN);
-					if(data != null)
+					data_ = DataCtrl.GetInstance().ShopDataList.GetBodyData(bodySN);
+					if(data_ != null)
 					{
-						DataCtrl.GetInstance().SetBodyData(data.SkinSN, data.Grade, data.SN, data.SubSN);
-						GetInstance().SetBody(data.Grade, data.SubSN);
+						DataCtrl.GetInstance().SetBodyData(data_.SkinSN, data_.Grade, data_.SN, data_.SubSN);
+						GetInstance().SetBody(data_.Grade, data_.SubSN);
 					}
 					
-					GetInstance().SetCharacter(data.SN);
+					GetInstance().SetCharacter(data_.SN);
 				}
 				break;
 			case 2: // Head

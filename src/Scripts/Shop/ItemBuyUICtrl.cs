@@ -240,12 +240,12 @@ public class ItemBuyUICtrl : MonoBehaviour {
 		int nUpgradeCostType = int.Parse(json.GetField("UpgradeCostType").ToString());
 		int nUpgradeCost = int.Parse(json.GetField("UpgradeCost").ToString());
 
-		ShopBuyItemData data = DataCtrl.GetInstance().ShopDataList.GetItemData(nItemSN);
-		if(data != null) {
-			data.Level = nItemLevel;
-			data.Cost  = nNextUpgradeCost;
-			data.Value = currentItemAttributeValue;
-			data.NextValue = nextItemAttributeValue;
+		ShopBuyItemData data_ = DataCtrl.GetInstance().ShopDataList.GetItemData(nItemSN);
+		if(data_ != null) {
+			data_.Level = nItemLevel;
+			data_.Cost  = nNextUpgradeCost;
+			data_.Value = currentItemAttributeValue;
+			data_.NextValue = nextItemAttributeValue;
 		}
 		
 		// Buy Effect

@@ -1,0 +1,156 @@
+// Stand-in for 2D Toolkit (Unikron Software) 1.x sprite animation: named clips advance with Time.deltaTime, event frames SendMessage their eventInfo, a Once clip calls animationCompleteDelegate.
+using UnityEngine;
+
+[System.Serializable]
+public class tk2dSpriteAnimationFrame
+{
+	public bool triggerEvent;
+	public string eventInfo;
+}
+
+[System.Serializable]
+public class tk2dSpriteAnimationClip
+{
+	public enum WrapMode { Loop, LoopSection, Once, PingPong, RandomFrame, RandomLoop, Single }
+	public string name;
+	public tk2dSpriteAnimationFrame[] frames;
+	public float fps = 30;
+	public int loopStart;
+	public WrapMode wrapMode = WrapMode.Loop;
+}
+
+public class tk2dSpriteAnimation : MonoBehaviour
+{
+	public tk2dSpriteAnimationClip[] clips = new tk2dSpriteAnimationClip[0];
+
+	public int GetClipIdByName(string name)
+	{
+		for (int i = 0; i < clips.Length; i++)
+			if (clips[i] != null && clips[i].name == name)
+				return i;
+		return -1;
+	}
+}
+
+public class tk2dAnimatedSprite : tk2dSprite
+{
+	public delegate void AnimationCompleteDelegate(tk2dAnimatedSprite sprite, int clipId);
+	public tk2dSpriteAnimation anim;
+	public int clipId;
+	public bool playAutomatically;
+	public AnimationCompleteDelegate animationCompleteDelegate;
+	[System.NonSerialized] tk2dSpriteAnimationClip clip;
+	[System.NonSerialized] float clipTime;
+	[System.NonSerialized] int frame = -1;
+	[System.NonSerialized] bool playing;
+
+	void Start()
+	{
+		if (playAutomatically)
+			Play();
+	}
+
+	public bool IsPlaying(string name)
+	{
+		return playing && clip.name == name;
+	}
+
+	public void Play()
+	{
+		Play(clipId, 0f);
+	}
+
+	public void Play(string name)
+	{
+		Play(name, 0f);
+	}
+
+	public void Play(string name, float clipStartTime)
+	{
+		Play(anim != null ? anim.GetClipIdByName(name) : -1, clipStartTime);
+	}
+
+	public void PlayFromFrame(int frame)
+	{
+		Play(clipId, clip != null ? (frame + 0.001f) / clip.fps : 0f);
+	}
+
+	void Play(int id, float clipStartTime)
+	{
+		clipId = id;
+		clip = anim != null && id >= 0 && id < anim.clips.Length ? anim.clips[id] : null;
+		playing = false;
+		if (clip == null || clip.frames == null || clip.frames.Length == 0)
+			return;
+		int n = clip.frames.Length;
+		clipTime = clipStartTime * clip.fps;
+		bool still = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Single || clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.RandomFrame;
+		bool over = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && clipTime >= n;
+		frame = still ? 0 : over ? n - 1 : (int)clipTime % n;
+		playing = !still && !over;
+		Events(frame - 1, frame, 1);
+	}
+
+	void Update()
+	{
+		if (!playing)
+			return;
+		clipTime += Time.deltaTime * clip.fps;
+		tk2dSpriteAnimationClip c = clip;
+		int n = c.frames.Length, prev = frame, f = (int)clipTime;
+		switch (c.wrapMode)
+		{
+		case tk2dSpriteAnimationClip.WrapMode.Once:
+			if (f < n)
+				break;
+			frame = n - 1;
+			playing = false;
+			Events(prev, n - 1, 1);
+			if (animationCompleteDelegate != null)
+				animationCompleteDelegate(this, clipId);
+			return;
+		case tk2dSpriteAnimationClip.WrapMode.PingPong:
+			f = n > 1 ? f % (2 * n - 2) : 0;
+			if (f >= n)
+				f = 2 * n - 2 - f;
+			frame = f;
+			Events(prev, f, f < prev ? -1 : 1);
+			return;
+		case tk2dSpriteAnimationClip.WrapMode.LoopSection:
+			int s = Mathf.Clamp(c.loopStart, 0, n - 1);
+			if (f >= s)
+				f = s + (f - s) % (n - s);
+			frame = f;
+			if (f < prev)
+			{
+				Events(prev, n - 1, 1);
+				Events(s - 1, f, 1);
+			}
+			else
+				Events(prev, f, 1);
+			return;
+		default:
+			f %= n;
+			break;
+		}
+		frame = f;
+		if (f < prev)
+		{
+			Events(prev, n - 1, 1);
+			Events(-1, f, 1);
+		}
+		else
+			Events(prev, f, 1);
+	}
+
+	void Events(int start, int last, int dir)
+	{
+		tk2dSpriteAnimationClip c = clip;
+		for (int i = start + dir; i != last + dir && clip == c; i += dir)
+		{
+			tk2dSpriteAnimationFrame fr = c.frames[i];
+			if (fr != null && fr.triggerEvent)
+				SendMessage(fr.eventInfo, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
