@@ -29,8 +29,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		readonly List<string> names = new List<string>();
-		readonly List<AnimationClip> clips = new List<AnimationClip>();
+		List<string> names = new List<string>();
+		List<AnimationClip> clips = new List<AnimationClip>();
 		[System.NonSerialized] AnimationClip playing;
 		[System.NonSerialized] WrapMode mode;
 		[System.NonSerialized] float t;

@@ -9,7 +9,7 @@ namespace UnityEngine
 		public float volume { get; set; } = 1;
 		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
-		public bool isPlaying { get; private set; }
+		[field: System.NonSerialized] public bool isPlaying { get; private set; }
 
 		bool Audible { get { return enabled && m_GameObject.m_ActiveH && m_GameObject.Live; } }
 

@@ -23,6 +23,7 @@ namespace UnityEngine
 		internal static readonly List<Component> pending = new List<Component>();
 		internal static readonly Queue<string[]> messages = new Queue<string[]>();
 		static readonly HashSet<string> errors = new HashSet<string>();
+		static readonly List<Collider> live = new List<Collider>();
 		static HashSet<long> touching = new HashSet<long>(), touchingNext = new HashSet<long>();
 		internal static int building, loadIndex = -1, asyncIndex;
 		internal static AsyncOperation asyncLoad;
@@ -263,7 +264,8 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner.dead);
 		}
 
-		internal static void LoadScene(int index)
+		// as in Unity, the first scene gets no OnLevelWasLoaded
+		internal static void LoadScene(int index, bool first = false)
 		{
 			loadIndex = -1;
 			foreach (GameObject g in objects.ToArray())
@@ -284,13 +286,9 @@ namespace UnityEngine
 			{
 				Host.Print("[engine] no scene registered for level " + index);
 			}
-			int n = monos.Count;
-			for (int i = 0; i < n; i++)
+			if (!first)
 			{
-				if (monos[i].on)
-				{
-					Messages.Send(monos[i], "OnLevelWasLoaded", index, true);
-				}
+				SendAll("OnLevelWasLoaded", index);
 			}
 			if (asyncLoad != null)
 			{
@@ -313,23 +311,28 @@ namespace UnityEngine
 			}
 		}
 
-		// OnTriggerEnter on both objects when two active colliders (2D boxes) begin to overlap
+		// OnTriggerEnter on both objects when two active colliders (2D boxes) begin to overlap; sweep along x
 		static void Triggers()
 		{
-			List<Collider> live = colliders.FindAll(c => !c.dead && c.enabled && c.m_GameObject.m_ActiveH && c.m_GameObject.Live);
-			Rect[] boxes = new Rect[live.Count];
-			for (int i = 0; i < live.Count; i++)
+			live.Clear();
+			foreach (Collider c in colliders)
 			{
-				boxes[i] = live[i].Box();
+				if (!c.dead && c.enabled && c.m_GameObject.m_ActiveH && c.m_GameObject.Live)
+				{
+					c.box = c.Box();
+					live.Add(c);
+				}
 			}
+			live.Sort((p, q) => p.box.x.CompareTo(q.box.x));
 			List<Collider> enters = new List<Collider>();
 			touchingNext.Clear();
 			for (int i = 0; i < live.Count; i++)
 			{
-				for (int j = i + 1; j < live.Count; j++)
+				Rect a = live[i].box;
+				for (int j = i + 1; j < live.Count && live[j].box.x < a.x + a.width; j++)
 				{
-					Rect a = boxes[i], b = boxes[j];
-					if (a.x < b.x + b.width && b.x < a.x + a.width && a.y < b.y + b.height && b.y < a.y + a.height && !Related(live[i], live[j]))
+					Rect b = live[j].box;
+					if (a.y < b.y + b.height && b.y < a.y + a.height && !Related(live[i], live[j]))
 					{
 						long key = ((long)Math.Min(live[i].id, live[j].id) << 32) | (uint)Math.Max(live[i].id, live[j].id);
 						touchingNext.Add(key);
@@ -354,14 +357,14 @@ namespace UnityEngine
 		// colliders of one hierarchy line (an object and its parent) do not trigger each other, as in one rigidbody
 		static bool Related(Collider a, Collider b)
 		{
-			for (Transform t = a.transform; t != null; t = t.m_Parent)
+			for (Transform t = a.transform; (object)t != null; t = t.m_Parent)
 			{
 				if ((object)t == b.transform)
 				{
 					return true;
 				}
 			}
-			for (Transform t = b.transform; t != null; t = t.m_Parent)
+			for (Transform t = b.transform; (object)t != null; t = t.m_Parent)
 			{
 				if ((object)t == a.transform)
 				{

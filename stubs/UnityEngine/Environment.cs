@@ -108,6 +108,7 @@ namespace UnityEngine
 		{
 			Host.QuitRequested = true;
 			Host.Print("[app] quit");
+			Host.Out.Flush();
 		}
 	}
 

@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static void RegisterJava(string className, object handler) { javas[className] = handler; }
 		public static void UnitySendMessage(string objectName, string method, string arg) { Engine.messages.Enqueue(new[] { objectName, method, arg }); }
 
-		public static void LoadFirstScene() { Engine.LoadScene(0); }
+		public static void LoadFirstScene() { Engine.LoadScene(0, true); }
 		public static void Step() { Engine.Frame(); }
 		public static void KeyUp(KeyCode key) { Input.queued.Add(key); }
 

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
+		[System.NonSerialized] internal Rect box;
 		public bool enabled { get; set; } = true;
 		public Vector3 size { get; set; } = Vector3.one;
 		public Vector3 center { get; set; }

@@ -113,7 +113,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float playbackSpeed { get; set; } = 1;
-		public bool isPlaying { get; private set; }
+		[field: System.NonSerialized] public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}

@@ -29,7 +29,7 @@ namespace UnityEngine
 			get
 			{
 				Transform t = this;
-				while (t.m_Parent != null)
+				while ((object)t.m_Parent != null)
 				{
 					t = t.m_Parent;
 				}
@@ -39,27 +39,27 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return m_Parent == null ? lp : m_Parent.TransformPoint(lp); }
-			set { lp = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
+			get { return (object)m_Parent == null ? lp : m_Parent.TransformPoint(lp); }
+			set { lp = (object)m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
 		}
 
 		public Quaternion rotation
 		{
-			get { return m_Parent == null ? lr : m_Parent.rotation * lr; }
-			set { lr = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
+			get { return (object)m_Parent == null ? lr : m_Parent.rotation * lr; }
+			set { lr = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 lossyScale { get { return m_Parent == null ? ls : Vector3.Scale(m_Parent.lossyScale, ls); } }
+		public Vector3 lossyScale { get { return (object)m_Parent == null ? ls : Vector3.Scale(m_Parent.lossyScale, ls); } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = lp + lr * Vector3.Scale(ls, p);
-			return m_Parent == null ? v : m_Parent.TransformPoint(v);
+			return (object)m_Parent == null ? v : m_Parent.TransformPoint(v);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 v = Quaternion.Inverse(lr) * ((m_Parent == null ? p : m_Parent.InverseTransformPoint(p)) - lp);
+			Vector3 v = Quaternion.Inverse(lr) * (((object)m_Parent == null ? p : m_Parent.InverseTransformPoint(p)) - lp);
 			return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
 		}
 
