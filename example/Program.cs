@@ -1,9 +1,9 @@
-// The start: does Unity's part for the game in src/ (placeholder until the host is written).
+// The start: `dotnet run --project example [--data DIR] [--lang ko|en] [--device ID] ...` runs the game, reading typed commands from standard input.
 public static class Program
 {
 	public static int Main(string[] args)
 	{
-		System.Console.WriteLine("FindingWind host: not yet written");
+		new Session(System.Console.Out, args).Run(System.Console.In);
 		return 0;
 	}
 }

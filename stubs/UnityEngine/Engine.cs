@@ -238,6 +238,16 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
+			Reap();
+			Compact();
+			if (loadIndex >= 0)
+			{
+				LoadScene(loadIndex);
+			}
+		}
+
+		static void Reap()
+		{
 			while (doomed.Count > 0)
 			{
 				Object[] list = doomed.ToArray();
@@ -246,11 +256,6 @@ namespace UnityEngine
 				{
 					Kill(o);
 				}
-			}
-			Compact();
-			if (loadIndex >= 0)
-			{
-				LoadScene(loadIndex);
 			}
 		}
 
@@ -281,6 +286,8 @@ namespace UnityEngine
 			if (Host.scenes.TryGetValue(index, out build))
 			{
 				Build(build);
+				Reap();
+				Compact();
 			}
 			else
 			{

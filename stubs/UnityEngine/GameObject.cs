@@ -43,19 +43,17 @@ namespace UnityEngine
 			}
 		}
 
+		// as Unity: the whole subtree is marked first, then its components are enabled or disabled top-down
 		internal void Refresh(bool parentActive)
 		{
-			bool now = m_ActiveSelf && parentActive;
-			if (now == m_ActiveH)
+			List<GameObject> changed = new List<GameObject>();
+			Mark(parentActive, changed);
+			foreach (GameObject g in changed)
 			{
-				return;
-			}
-			m_ActiveH = now;
-			if (Live)
-			{
-				foreach (Component c in components.ToArray())
+				bool now = g.m_ActiveH;
+				foreach (Component c in g.Live ? g.components.ToArray() : new Component[0])
 				{
-					if (c.pending || c.dead || m_ActiveH != now)
+					if (c.pending || c.dead || g.m_ActiveH != now)
 					{
 						continue;
 					}
@@ -69,9 +67,20 @@ namespace UnityEngine
 					}
 				}
 			}
-			foreach (Transform t in m_Transform.children.ToArray())
+		}
+
+		void Mark(bool parentActive, List<GameObject> changed)
+		{
+			bool now = m_ActiveSelf && parentActive;
+			if (now == m_ActiveH)
 			{
-				t.gameObject.Refresh(m_ActiveH);
+				return;
+			}
+			m_ActiveH = now;
+			changed.Add(this);
+			foreach (Transform t in m_Transform.children)
+			{
+				t.gameObject.Mark(now, changed);
 			}
 		}
 

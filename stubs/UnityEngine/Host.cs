@@ -40,6 +40,8 @@ namespace UnityEngine
 		public static void LoadFirstScene() { Engine.LoadScene(0, true); }
 		public static void Step() { Engine.Frame(); }
 		public static void KeyUp(KeyCode key) { Input.queued.Add(key); }
+		// the live scene objects without a parent, in creation order (the host's `show` walks them)
+		public static GameObject[] Roots { get { return Engine.objects.FindAll(g => g.Live && g.m_Transform.m_Parent == null).ToArray(); } }
 
 		// the application goes to the background (true) or comes back (false): OnApplicationPause
 		public static void Pause(bool paused) { Engine.SendAll("OnApplicationPause", paused); }
