@@ -492,6 +492,7 @@ public class TitleUICtrl : MonoBehaviour
 		CameraUI.useMouse = false;
 		CameraUI.useTouch = false;
 		CommonUI.TokenEffect.gameObject.SetActive(true);
+		Invoke("LoadCutScene", 1.5f);
 	}
 	
 	public void LoadCutScene()

@@ -10,6 +10,11 @@ public class IngameTutoUICtrl : MonoBehaviour
 	public float		DelayTime 	= 1.0f;
 	private bool		m_bIsAction	= true;
 	
+	void Start()
+	{
+		ShowStep( 0 );
+	}
+	
 	public int GetCurrStep()
 	{
 		return m_CurrStep;
@@ -61,5 +66,13 @@ public class IngameTutoUICtrl : MonoBehaviour
 		
 		InGameUICtrl.GetInstance().IsTutorialPopup = false;
 		InGameUICtrl.GetInstance().IsPlay = true;
+		
+		if( m_CurrStep + 1 < TutorialList.Length )
+			ShowStep( m_CurrStep + 1 );
+		else
+		{
+			GameCtrl.IsFirstTutorial = false;
+			PlayerPrefs.SetInt( "IsFirstTutorial", 0 );
+		}
 	}
 }
