@@ -12,6 +12,7 @@ static class Scene0
 		Tabs + " BT_Invite_Email BT_Invite_FaceBook BT_Invite_Kakao BT_Invite_SMS", "BT_Back", "BT_Back", "BT_Back", "BGBlockAlpha_Title BT_ChangeContry BT_ChangeMsg",
 		"BT_Back BT_Menu_1 BT_Menu_2 BT_Menu_3 BT_Menu_4 BT_Menu_5 BT_Menu_6 BT_MyBage BT_Reward", "BGBlockAlpha_Title" };
 	static readonly string[] Countries = { "KR", "US", "JP", "CN", "GB", "DE", "FR", "BR" };
+	public static int RankListCount = 100;	// MainRankUICtrl.RankListCount: rank rows a block (an inspector setting)
 
 	public static void Register()
 	{
@@ -126,6 +127,7 @@ static class Scene0
 		m.RankPanel.clipSize = new Vector2(1100, 300);
 		m.RankGrid = B.Make<UIGrid>("RankGrid", m.RankPanel);
 		m.RankGrid.cellWidth = 250;
+		m.RankListCount = RankListCount;
 		m.RankItem = Row<RankItemCtrl>("RankItem", "");
 	}
 

@@ -30,6 +30,8 @@ public class Session
 			case "--seed": Host.Seed = int.Parse(v); break;
 			case "--server-status": GameServer.Status = int.Parse(v); break;
 			case "--fb-refuse": FaceBookService.RefuseLogin = v == "yes"; break;
+			case "--date": Host.Start = DateTime.Parse(v, Inv); break;
+			case "--rank-count": Scene0.RankListCount = int.Parse(v); break;
 			default: throw new ArgumentException("unknown option " + args[i]);
 			}
 		}

@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static event Action<WebRequest, WebReply> WebAnswered;
 		public static event Action<int> SceneLoaded;
 
-		static readonly DateTime start = DateTime.Now;
+		public static DateTime Start = DateTime.Now;	// the phone's clock at the start (the servers' stand-ins read it too)
 		internal static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		internal static readonly Dictionary<string, Func<Object>> makers = new Dictionary<string, Func<Object>>();
 		internal static readonly Dictionary<string, Object> made = new Dictionary<string, Object>();
@@ -27,7 +27,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, object> javas = new Dictionary<string, object>();
 
 		public static void Print(string line) { Out.WriteLine(line); }
-		public static DateTime Now { get { return start.AddSeconds(Time.realtimeSinceStartup); } }
+		public static DateTime Now { get { return Start.AddSeconds(Time.realtimeSinceStartup); } }
 		public static bool QuitRequested { get; internal set; }
 		public static int Pending { get { return WWW.inFlight.Count + Engine.messages.Count + (Engine.loadIndex >= 0 || Engine.asyncLoad != null ? 1 : 0); } }
 

@@ -126,6 +126,7 @@ public class TitleUICtrl : MonoBehaviour
 		
 		// GameData Clear;
 		GameCtrl.Init();
+		GameCtrl.GetInstance().SendMessage("GetDeviceID");	// Init() 이 DeviceID 를 비우므로 다시 읽는다 (게스트 재로그인)
 		
 		GameCtrl.IsLogOut = true;
 
