@@ -2007,6 +2007,7 @@ public class TitleUICtrl : MonoBehaviour
 					{
 						DataCtrl.GetInstance().SetCharacterData(data_.SkinSN, data_.SN);
 					}
+					GetInstance().SetCharacter(charSN);
 					
 					data_ = DataCtrl.GetInstance().ShopDataList.GetHeadData(headSN);
 					if(data_ != null)
@@ -2021,8 +2022,6 @@ public class TitleUICtrl : MonoBehaviour
 						DataCtrl.GetInstance().SetBodyData(data_.SkinSN, data_.Grade, data_.SN, data_.SubSN);
 						GetInstance().SetBody(data_.Grade, data_.SubSN);
 					}
-					
-					GetInstance().SetCharacter(data_.SN);
 				}
 				break;
 			case 2: // Head
