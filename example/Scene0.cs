@@ -112,7 +112,9 @@ static class Scene0
 		}
 		AchievementsUICtrl ac = t.UIList[13].GetComponent<AchievementsUICtrl>();
 		ac.Panel = List(ac, out ac.Grid);
-		ac.Item = Row<AchievementsItemCtrl>("AchievementItem", "");
+		ac.Item = Row<AchievementsItemCtrl>("AchievementItem", "BT_Get");
+		AchievementsItemCtrl am = ac.Item.transform.Find("Item").GetComponent<AchievementsItemCtrl>();
+		am.ButtonObj = am.transform.Find("BT_Get").gameObject;
 		ac.listRewardGage = new UISlider[6];
 		ac.listSelectImg = new UISprite[6];
 		B.FillAll(Host.Roots);
@@ -132,7 +134,7 @@ static class Scene0
 	// a vertical list: a draggable panel holding a grid
 	static UIDraggablePanel List(Component screen, out UIGrid grid)
 	{
-		UIDraggablePanel p = B.Make<UIDraggablePanel>("Panel", screen, 0, 150);
+		UIDraggablePanel p = B.Make<UIDraggablePanel>("Panel", screen, 0, 100);
 		p.scale = new Vector3(0, 1, 0);
 		p.clipSize = new Vector2(900, 450);
 		grid = B.Make<UIGrid>("Grid", p);

@@ -10,16 +10,17 @@ using Form = System.Collections.Generic.Dictionary<string, string>;
 public static partial class GameServer
 {
 	// Achievements i = 0..11 (AM_Index and User_AM_SN i+1), two per type t = i/2 on stat t:
-	// 0 best distance, 1 games played, 2 best score, 3 crashes, 4 items picked up, 5 fever times.
-	static readonly int[] AMGoal = { 1000, 5000, 1, 10, 10000, 50000, 10, 100, 10, 100, 1, 10 };
+	// 0 best distance, 1 games played, 2 best score, 3 crashes, 4 items picked up, 5 friends a heart was sent to.
+	static readonly int[] AMGoal = { 1000, 5000, 1, 10, 10000, 50000, 10, 100, 10, 100, 1, 3 };
 
 	static int AMScore(int i) => 10 * (i % 2 + 1);
 
-	static int AMRewardType(int i) => i % 2 == 0 ? 0 : 1 + i / 2 % 3;	// 0 gold, 1 crystals, 2 gold-roulette tickets, 3 crystal-roulette tickets
+	// 0 gold, 1 crystals, 2 gold-roulette tickets, 3 crystal-roulette tickets, 5 a consumable (index 2: a booster), 7 a body skin (SkinSN 10: the cat's grade-4 body)
+	static int AMRewardType(int i) => new[] { 0, 1, 0, 2, 0, 3, 0, 1, 0, 5, 0, 7 }[i];
 
-	static int AMRewardValue(int i) => i % 2 == 0 ? 500 : AMRewardType(i) == 1 ? 10 : 1;
+	static int AMRewardValue(int i) => new[] { 500, 10, 500, 1, 500, 1, 500, 10, 500, 2, 500, 10 }[i];
 
-	static int Stat(Player p, int t) => t == 0 ? p.MaxDistance : t == 2 ? p.MaxScore : p.Stats[t];
+	static int Stat(Player p, int t) => t == 0 ? p.MaxDistance : t == 2 ? p.MaxScore : t == 5 ? p.Sent.Count : p.Stats[t];
 
 	static bool[] AMDone(Player p) => Enumerable.Range(0, 12).Select(i => Stat(p, i / 2) >= AMGoal[i]).ToArray();
 
@@ -71,7 +72,6 @@ public static partial class GameServer
 			JsonElement d = JsonDocument.Parse(Str(f, "szAMData")).RootElement.GetProperty("szAMData");
 			p.Stats[3] += d.GetProperty("obj_crash").EnumerateObject().Sum(x => (int)x.Value.GetDouble());
 			p.Stats[4] += d.GetProperty("item_get").EnumerateObject().Where(x => x.Name != "item_7").Sum(x => (int)x.Value.GetDouble());
-			p.Stats[5] += (int)d.GetProperty("fiber").GetDouble();
 		}
 		catch (Exception)
 		{
@@ -216,7 +216,15 @@ public static partial class GameServer
 		}
 		p.Rewarded.Add(i + 1);
 		int v = AMRewardValue(i), type = AMRewardType(i);
-		_ = type == 0 ? p.Gold += v : type == 1 ? p.Cash += v : type == 2 ? p.GoldTickets += v : p.CashTickets += v;
+		switch (type)
+		{
+		case 0: p.Gold += v; break;
+		case 1: p.Cash += v; break;
+		case 2: p.GoldTickets += v; break;
+		case 3: p.CashTickets += v; break;
+		case 5: p.Items[4] = p.Items.GetValueOrDefault(4) + 1; break;	// reward index 2: a booster (item 4)
+		case 7: if (!p.Bodies.Contains(v)) p.Bodies.Add(v); break;
+		}
 		return Obj("AM_Reward_Score", AMScore(i), "AM_Reward_Type", type, "AM_Reward_Index", v);
 	}
 }

@@ -75,7 +75,7 @@ public class AchievementUI : UIAnimation {
 			
 			case 7: 
 			
-				Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetHeadData(data.nRewardIndex);
+				Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(data.nRewardIndex);
 			
 				if(bodyData != null)
 				{

@@ -31,6 +31,7 @@ public class RequestItemCtrl : MonoBehaviour {
 	//-----------------------------------------------------------------------------------------
 	void OnEnable()
 	{
+		StopAllCoroutines();
 		if(!m_IsLoadImg)
 			StartCoroutine(LoadImage());
 		

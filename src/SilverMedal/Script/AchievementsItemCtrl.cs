@@ -66,7 +66,7 @@ public class AchievementsItemCtrl : MonoBehaviour
 				}
 				break;
 			case (int)SeverMessageCtrl.eRewardType.BODY: // 몸
-				var data7 = DataCtrl.GetInstance().ShopDataList.GetHeadData(_achiData.nRewardIndex);
+				var data7 = DataCtrl.GetInstance().ShopDataList.GetBodyData(_achiData.nRewardIndex);
 				if (data7 != null)
 				{
 					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(data7.SN);
@@ -90,7 +90,7 @@ public class AchievementsItemCtrl : MonoBehaviour
 				}
 				break;
 		}
-		ButtonObj.SetActive(_achiData.isComplated);
+		ButtonObj.SetActive(_achiData.isComplated && !_achiData.isReward);
 		TopImg.spriteName = strTopImgName;
 	}
 	private string GetSkinName(int skinType, Shop_SkinData skin)

@@ -274,6 +274,45 @@ public class LocalizeTextEn : LocalizeInterface
         m_LocalStringList.Add("DAY_REWARD_01", "Daily reward");
         m_LocalStringList.Add("DAY_REWARD_02", "Crystals");
 
+        //achievement
+        m_LocalStringList.Add("AM_COUNT_01", "{0} points");
+        m_LocalStringList.Add("AM_NAME_01", "Fly 1000 m");
+        m_LocalStringList.Add("AM_GOAL_01", "Fly 1000 m in a run. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_01", "You flew 1000 m in a run.");
+        m_LocalStringList.Add("AM_NAME_02", "Fly 5000 m");
+        m_LocalStringList.Add("AM_GOAL_02", "Fly 5000 m in a run. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_02", "You flew 5000 m in a run.");
+        m_LocalStringList.Add("AM_NAME_03", "First game");
+        m_LocalStringList.Add("AM_GOAL_03", "Play a game. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_03", "You played your first game.");
+        m_LocalStringList.Add("AM_NAME_04", "10 games");
+        m_LocalStringList.Add("AM_GOAL_04", "Play 10 games. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_04", "You played 10 games.");
+        m_LocalStringList.Add("AM_NAME_05", "10000 points");
+        m_LocalStringList.Add("AM_GOAL_05", "Score 10000 in a run. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_05", "You scored 10000 in a run.");
+        m_LocalStringList.Add("AM_NAME_06", "50000 points");
+        m_LocalStringList.Add("AM_GOAL_06", "Score 50000 in a run. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_06", "You scored 50000 in a run.");
+        m_LocalStringList.Add("AM_NAME_07", "10 obstacles");
+        m_LocalStringList.Add("AM_GOAL_07", "Break 10 obstacles. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_07", "You broke 10 obstacles.");
+        m_LocalStringList.Add("AM_NAME_08", "100 obstacles");
+        m_LocalStringList.Add("AM_GOAL_08", "Break 100 obstacles. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_08", "You broke 100 obstacles.");
+        m_LocalStringList.Add("AM_NAME_09", "10 items");
+        m_LocalStringList.Add("AM_GOAL_09", "Pick up 10 items. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_09", "You picked up 10 items.");
+        m_LocalStringList.Add("AM_NAME_10", "100 items");
+        m_LocalStringList.Add("AM_GOAL_10", "Pick up 100 items. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_10", "You picked up 100 items.");
+        m_LocalStringList.Add("AM_NAME_11", "A heart for a friend");
+        m_LocalStringList.Add("AM_GOAL_11", "Send a heart to a friend. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_11", "You sent a heart to a friend.");
+        m_LocalStringList.Add("AM_NAME_12", "Hearts for 3 friends");
+        m_LocalStringList.Add("AM_GOAL_12", "Send hearts to 3 friends. ({0}/{1})");
+        m_LocalStringList.Add("AM_DESC_12", "You sent hearts to 3 friends.");
+
     }
 
     public override string GetText(string key)

@@ -245,6 +245,45 @@ public class LocalizeTextKR : LocalizeInterface
 		m_LocalStringList.Add("DAY_REWARD_01", "일일 보상");
 		m_LocalStringList.Add("DAY_REWARD_02", "수정");
 		#endregion
+		#region Achievement
+		m_LocalStringList.Add("AM_COUNT_01", "{0}점");
+		m_LocalStringList.Add("AM_NAME_01", "1000m 날기");
+		m_LocalStringList.Add("AM_GOAL_01", "한 판에 1000m 날기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_01", "한 판에 1000m를 날았어요.");
+		m_LocalStringList.Add("AM_NAME_02", "5000m 날기");
+		m_LocalStringList.Add("AM_GOAL_02", "한 판에 5000m 날기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_02", "한 판에 5000m를 날았어요.");
+		m_LocalStringList.Add("AM_NAME_03", "첫 게임");
+		m_LocalStringList.Add("AM_GOAL_03", "게임 1판 하기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_03", "첫 게임을 했어요.");
+		m_LocalStringList.Add("AM_NAME_04", "게임 10판");
+		m_LocalStringList.Add("AM_GOAL_04", "게임 10판 하기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_04", "게임을 10판 했어요.");
+		m_LocalStringList.Add("AM_NAME_05", "10000점");
+		m_LocalStringList.Add("AM_GOAL_05", "한 판에 10000점 얻기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_05", "한 판에 10000점을 얻었어요.");
+		m_LocalStringList.Add("AM_NAME_06", "50000점");
+		m_LocalStringList.Add("AM_GOAL_06", "한 판에 50000점 얻기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_06", "한 판에 50000점을 얻었어요.");
+		m_LocalStringList.Add("AM_NAME_07", "장애물 10개");
+		m_LocalStringList.Add("AM_GOAL_07", "장애물 10개 부수기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_07", "장애물을 10개 부쉈어요.");
+		m_LocalStringList.Add("AM_NAME_08", "장애물 100개");
+		m_LocalStringList.Add("AM_GOAL_08", "장애물 100개 부수기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_08", "장애물을 100개 부쉈어요.");
+		m_LocalStringList.Add("AM_NAME_09", "아이템 10개");
+		m_LocalStringList.Add("AM_GOAL_09", "아이템 10개 먹기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_09", "아이템을 10개 먹었어요.");
+		m_LocalStringList.Add("AM_NAME_10", "아이템 100개");
+		m_LocalStringList.Add("AM_GOAL_10", "아이템 100개 먹기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_10", "아이템을 100개 먹었어요.");
+		m_LocalStringList.Add("AM_NAME_11", "친구에게 하트");
+		m_LocalStringList.Add("AM_GOAL_11", "친구에게 하트 보내기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_11", "친구에게 하트를 보냈어요.");
+		m_LocalStringList.Add("AM_NAME_12", "친구 3명에게 하트");
+		m_LocalStringList.Add("AM_GOAL_12", "친구 3명에게 하트 보내기 ({0}/{1})");
+		m_LocalStringList.Add("AM_DESC_12", "친구 3명에게 하트를 보냈어요.");
+		#endregion
 	}
 
 	public override string GetText (string key)
