@@ -134,12 +134,16 @@ static class Scene1
 			ui.RandomPlayerList[i] = RandomCharacter(i);
 		}
 		ui.TutoUICtrl = B.Make<IngameTutoUICtrl>("TutoUICtrl", ui);
-		ui.TutoUICtrl.TutorialList = new GameObject[tutorial ? 26 : 0];
+		// the steps as their texts group them: a step's text, then the captions of the pictures on it (05: items, 13: fever characters, 19: random box)
+		int[] first = { 1, 2, 3, 4, 5, 13, 19, 26, 27 };
+		ui.TutoUICtrl.TutorialList = new GameObject[tutorial ? first.Length - 1 : 0];
 		for (int i = 0; i < ui.TutoUICtrl.TutorialList.Length; i++)
 		{
 			GameObject step = ui.TutoUICtrl.TutorialList[i] = B.Go("Tutorial_" + (i + 1), ui.TutoUICtrl, active: false);
-			B.Add<UILabel>(step);
-			B.Add<LabelLocalizeText>(step).TextID = string.Format("TUTORIAL_INGAME_{0:00}", i + 1);
+			for (int n = first[i]; n < first[i + 1]; n++)
+			{
+				B.Add<LabelLocalizeText>(B.Label("Text_" + n, step.transform).gameObject).TextID = string.Format("TUTORIAL_INGAME_{0:00}", n);
+			}
 			B.Go("BT_Tutorial", step);
 		}
 

@@ -39,6 +39,7 @@ public class IngameTutoUICtrl : MonoBehaviour
 		m_CurrStep = nIndex;
 		
 		InGameUICtrl.GetInstance().IsTutorialPopup = true;
+		InGameUICtrl.GetInstance().IsPlay = false;
 		
 		StartCoroutine( CoDelayTime() );
 	}
