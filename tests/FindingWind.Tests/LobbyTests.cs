@@ -94,11 +94,11 @@ public class LobbyTests
 			week2.Do("tap BT_TutoPopup");
 		}
 		week2.Do("wait 12");
-		for(int i = 0; i < 26; i++)
+		for(int i = 0; i < 8; i++)
 		{
-			week2.Do("tap BT_Tutorial", "wait 1.1");
+			week2.Do("tap BT_Tutorial");
 		}
-		Assert.Contains("[server] setGameResult", week2.Do("wait 120"));
+		Assert.Contains("[server] setGameResult", week2.Do("touch 300 700", "wait 120"));
 		// next week: alone with a score last week, the guest was first in the world
 		Game week3 = week2.Restart("--date", "2027-01-18");
 		string shown = week3.Output;
