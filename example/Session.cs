@@ -194,6 +194,12 @@ public class Session
 	// else BT_Event, else ButtonMessage
 	void Tap(string path, string handler)
 	{
+		UICamera ui = (UICamera)UnityEngine.Object.FindObjectOfType(typeof(UICamera));
+		if (ui != null && !ui.useMouse && !ui.useTouch)
+		{
+			Host.Print("[tap] the UI takes no taps now");
+			return;
+		}
 		string[] parts = path.Split('/');
 		GameObject b = Find(parts[0]);
 		if (b == null)

@@ -39,10 +39,11 @@ public static partial class GameServer
 		return g == 3 ? new[] { 2, 15 + 5 * s } : new[] { 1, g == 1 ? 200 + 300 * s : 1500 + 500 * s };
 	}
 
-	static double[] SkinAttr(int kind, int i)
+	// the cat's accessory option is an experience rate (the client shows it times 100), the others percents
+	static double[] SkinAttr(int kind, int i, int c = 0)
 	{
 		double[] a = new double[12];
-		a[new[] { 1, 11, 10, 0 }[kind]] = (kind == 2 ? 1 : kind == 3 ? 3 : 2) * Grade(i);
+		a[new[] { 1, 11, 10, 0 }[kind]] = (kind == 2 ? (c == 1 ? 0.01 : 1) : kind == 3 ? 3 : 2) * Grade(i);
 		return a;
 	}
 
@@ -59,7 +60,7 @@ public static partial class GameServer
 	}
 
 	static JsonObject SkinInfo(int kind) => Obj("list", Arr(Enumerable.Range(1, 5).Select(c => Obj("CharacterSN", c, "grade", Arr(Enumerable.Range(1, 4).Select(g => Obj("Grade", g,
-		KindKey[kind] + "_list", Arr(Enumerable.Range(1, 10).Where(i => Grade(i) == g).Select(i => Block(Obj(KindSN[kind], Def(c) - 1 + i), SkinPrice(kind, i), KindText[kind], SkinAttr(kind, i)))))))))));
+		KindKey[kind] + "_list", Arr(Enumerable.Range(1, 10).Where(i => Grade(i) == g).Select(i => Block(Obj(KindSN[kind], Def(c) - 1 + i), SkinPrice(kind, i), KindText[kind], SkinAttr(kind, i, c)))))))))));
 
 	static int Lv(Player p, int sn) => p.Levels.GetValueOrDefault(sn);
 
