@@ -7,15 +7,20 @@ static class Scene1
 {
 	static readonly string[] Chars = { "Cat", "Ele", "Bear", "Rud", "Rab" };
 	static GameObject[] bonus;
+	static Camera cam;
 
-	// the level: per pattern, items "code x y" with codes c coin, e energy, k cloud, b block, nN note N, r random box,
-	// m missile (x = delay after the pattern starts), g guided missile, t spawn trigger (coins appear 30 m after it)
-	const string StartPattern = "c 2 -3.3, c 3 -3.3, c 4 -3.3, n1 6 -3.3, c 8 1, c 9 1, k 12 -3.3, r 16 -3.3, e 19 -3.3, n2 22 -3.3";
+	// the level: per pattern, items "code x y" with codes c coin, e energy, k cloud, b block, nN note N, r random box, rX a box
+	// of one bonus item X (m magnet, d double coin, h helmet, s small, b booster, t slow time, p shield), m missile (x = delay
+	// after the count of patterns passed changes, i.e. after entering the pattern), g guided missile, t spawn trigger (coins appear 30 m after it); y -3.3 is the
+	// bottom lane (no touch), 3.3 the top lane (touch held)
+	const string StartPattern = "c 1 -3.3, c 2 -3.3, k 4 -3.3, e 6.5 -3.3, b 9 -3.3, rh 12 -3.3, k 14.5 -3.3, b 17 -3.3, c 20 -3.3, c 21 -3.3, c 22 -3.3, "
+		+ "n1 2 3.3, n2 5 3.3, n3 8 3.3, n4 11 3.3, n5 14 3.3, n6 17 3.3, n7 20 3.3, n8 23 3.3";
 	static readonly string[][] Groups =
 	{
-		new[] { "n3 3 -3.3, b 7 -3.3, c 10 0, c 11 0, r 14 -3.3, n4 18 -3.3, k 21 2", "n5 3 -3.3, m 0 0, c 9 -3.3, c 10 -3.3, k 14 -3.3, n6 20 -3.3",
-			"n7 2 -3.3, t 5 -3.3, r 12 -3.3, n8 16 -3.3, b 20 1, e 23 -3.3" },
-		new[] { "g 1 0, k 5 -3.3, b 9 0, c 12 2, r 16 -3.3, k 20 -3.3", "m 0 0, b 6 -3.3, k 10 1, e 14 -3.3, b 18 -3.3, c 22 -3.3" },
+		new[] { "e 2 -3.3, c 5 -3.3, k 9 -3.3, e 13 -3.3, c 17 -3.3, e 21 -3.3, m 1 -3.3, rd 2 3.3, c 4 3.3, c 5 3.3, c 6 3.3, rm 10 3.3, c 12 1.5, c 13 1.5, c 14 1.5, rh 19 3.3",
+			"e 2 -3.3, b 6 -3.3, e 10 -3.3, t 12 -3.3, e 18 -3.3, k 22 -3.3, m 1 -3.3, rp 2 3.3, rs 7 3.3, rt 13 3.3, c 17 3.3, rb 22 3.3" },
+		new[] { "g 1 -3.3, k 3 -3.3, b 7 -3.3, k 11 -3.3, b 15 -3.3, k 19 -3.3, b 23 -3.3, c 5 3.3, k 12 3.3, e 16 3.3, r 20 3.3",
+			"m 0 -3.3, b 4 -3.3, k 8 -3.3, b 12 -3.3, k 16 -3.3, b 20 -3.3, e 6 3.3, r 10 3.3, k 14 3.3, c 18 3.3" },
 	};
 	const string FeverPattern = "c 4 0, c 6 0, c 8 0, c 10 0, c 12 0, c 14 0, c 16 0, c 18 0";
 
@@ -58,7 +63,7 @@ static class Scene1
 	static void Build(bool tutorial)
 	{
 		bonus = null;
-		Camera cam = B.Make<Camera>("Main Camera", tag: "MainCamera");
+		cam = B.Make<Camera>("Main Camera", tag: "MainCamera");
 		cam.transform.localPosition = new Vector3(1.1f, 0, -10);
 		B.Go("SpawnPosition", cam, 6.4f, 0, "SpawnPosition");
 		Scene0.Sounds(B.Make<SoundCtrl>("SoundCtrl"), "lobby", "run", "cutscene", "fever");
@@ -81,7 +86,7 @@ static class Scene1
 		ui.m_CoinLabel.Label = coins;
 		B.Go("BT_Pause", ui.GameUI);
 		ui.BombBT = B.Go("BT_Bomp", ui.GameUI);
-		ui.ReviveIcon = B.Make<UISprite>("ReviveIcon", ui.GameUI).gameObject;
+		ui.ReviveIcon = Icon("ReviveIcon", ui.GameUI, "ingame_revive");
 		ui.ItemIconList = new GameObject[4];
 		ui.FeverList = new UISprite[8];
 		for (int i = 0; i < 8; i++)
@@ -104,6 +109,7 @@ static class Scene1
 		NewRecordEffect best = B.Make<NewRecordEffect>("BestRecord", over);
 		over.BestRecord = best.gameObject;
 		best.Effect = B.Make<ParticleSystem>("Effect", best, active: false);
+		B.Add<UISprite>(best.gameObject).spriteName = "gameover_newrecord";
 		B.Anim(best.gameObject, "NewRecord", 1, true, 0.5f, "ShowEffect");
 		B.Buttons(over, "BT_Restart BT_MainMenu");
 		ui.LevelUpUI = B.Make<LevelUPUI>("LevelUpUI", ui, active: false).gameObject;
@@ -153,13 +159,13 @@ static class Scene1
 		pm.InitSpeed = 4;
 		pm.DistanceOffset = 0.04f;
 		pm.MaxSpeed = 8;
-		pm.SpeedDataList = new[] { Speed(2, 1, 1), Speed(4, 2, 1), Speed(6, 3, 2) };
-		pm.ColorList = new[] { Tint(1, Color.white), Tint(3, new Color(1, 0.9f, 0.8f)), Tint(6, new Color(0.8f, 0.8f, 1)) };
+		pm.SpeedDataList = new[] { Speed(1, 1, 1), Speed(2, 2, 1), Speed(4, 3, 1) };
+		pm.ColorList = new[] { Tint(1, Color.white), Tint(2, new Color(1, 0.9f, 0.8f)), Tint(4, new Color(0.8f, 0.8f, 1)) };
 		pm.StartPatternList = new[] { Pattern("Start", null, StartPattern) };
 		pm.PatternList = new PatternData[Groups.Length];
 		for (int g = 0; g < Groups.Length; g++)
 		{
-			pm.PatternList[g] = new PatternData { TargetCount = 4 * g, PatternList = Array.ConvertAll(Groups[g], p => Pattern("Pattern_" + g + "_" + Array.IndexOf(Groups[g], p), null, p)) };
+			pm.PatternList[g] = new PatternData { TargetCount = 3 * g, PatternList = Array.ConvertAll(Groups[g], p => Pattern("Pattern_" + g + "_" + Array.IndexOf(Groups[g], p), null, p)) };
 		}
 		pm.FeverPatternList = new FeverPatternData[5];
 		for (int i = 0; i < 5; i++)
@@ -173,6 +179,8 @@ static class Scene1
 		PlayerCtrl player = B.Make<PlayerCtrl>("Player", tag: "PlayerRoot");
 		player.Height = 0.08f;
 		player.BoosterEffect = B.Effect("BoosterEffect", true);
+		player.BoosterEffect.tag = "Shield";
+		Box(player.BoosterEffect, 26).size = new Vector3(26, 8, 1);
 		player.Effect_Dead = B.Effect("Effect_Dead", true);
 		player.Item_Shield = Shield();
 		Box(B.Go("Collider", player, tag: "Player"), 0.6f);
@@ -186,7 +194,7 @@ static class Scene1
 		info.BoosterEffect = B.Go("BoosterEffect", look, active: false);
 		B.Anim(player.gameObject, "Start", 1.5f, true, 0.5f, "ShowStartEffect", 1.5f, "RemoveStartAni");
 
-		BGCtrl bg = B.Make<BGCtrl>("BG");
+		BGCtrl bg = B.Make<BGCtrl>("BG", cam, -4.4f);
 		bg.MaterialList = new Material[4];
 		bg.BackPS = B.Make<ParticleSystem>("BackPS", bg);
 		B.Add<MeshRenderer>(bg.BackPS.gameObject);
@@ -224,13 +232,14 @@ static class Scene1
 		return new ColorData { TargetCount = count, ColorValue = color };
 	}
 
-	// a pattern 25 units long (LeftEnd at 0, RightEnd at 25), inactive until PatternManager places it
+	// a pattern 25 units long (LeftEnd at 0, RightEnd at 25; a fever pattern ends at 20, before it is released 25 units
+	// behind the camera), inactive until PatternManager places it
 	static GameObject Pattern(string name, string tag, string items)
 	{
 		GameObject p = B.Go(name, tag: tag, active: false);
 		B.Add<PatternCtrl>(p);
 		B.Go("LeftEnd", p);
-		B.Go("RightEnd", p, 25);
+		B.Go("RightEnd", p, tag == "FeverPattern" ? 20 : 25);
 		foreach (string item in items.Split(','))
 		{
 			string[] w = item.Trim().Split(' ');
@@ -275,19 +284,20 @@ static class Scene1
 			note.ShockEffectIndex = 2;
 			break;
 		case 'r':
-			g.name = "RandomBox";
+			g.name = code == "r" ? "RandomBox" : "ItemBox";
 			Box(g, 0.6f);
 			RandomBoxCtrl box = B.Add<RandomBoxCtrl>(g);
 			box.EffectIndex = 3;
 			box.SoundIndex = 55;
 			box.ItemList = bonus = bonus ?? BonusItems();
+			box.ItemList = code == "r" ? bonus : new[] { bonus["mdhsbtp".IndexOf(code[1])] };
 			break;
 		case 'm':
 		case 'g':
-			// the spawner at the pattern's start shows its missile at the right edge of the screen
+			// the spawner at the pattern's start shows its missile, which flies with the camera, at the right edge of the screen
 			g.name = "MissileSpawn";
 			SpawnCtrl spawn = B.Add<SpawnCtrl>(g);
-			spawn.SpawnList = new[] { new SpawnObject { Delaytime = x, Pos = y, TargetObject = Missile(g, code == "g") } };
+			spawn.SpawnList = new[] { new SpawnObject { Delaytime = x, Pos = y, TargetObject = Missile(cam.gameObject, code == "g") } };
 			g.transform.localPosition = Vector3.zero;
 			break;
 		case 't':
@@ -330,7 +340,7 @@ static class Scene1
 		return m.gameObject;
 	}
 
-	// what a random box may hold: magnet, double coin, helmet, small, booster, slow time
+	// what a random box may hold: magnet, double coin, helmet, small, booster, slow time, shield
 	static GameObject[] BonusItems()
 	{
 		List<GameObject> list = new List<GameObject>();
@@ -354,7 +364,9 @@ static class Scene1
 		slow.LifeTime = 3;
 		slow.offset = 0.1f;
 		list.Add(slow.gameObject);
-		return list.ConvertAll(g => B.Asset(g)).ToArray();
+		list = list.ConvertAll(g => B.Asset(g));
+		list.Add(Shield());
+		return list.ToArray();
 	}
 
 	static GameObject Shield()

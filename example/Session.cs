@@ -275,6 +275,11 @@ public class Session
 		}
 	}
 
+	static string Tint(Color c)
+	{
+		return c == Color.white ? "" : string.Format(Inv, " color {0:0.0},{1:0.0},{2:0.0},{3:0.0}", c.r, c.g, c.b, c.a);
+	}
+
 	static List<string> Lines(Transform t, int depth)
 	{
 		List<string> lines = new List<string>();
@@ -294,15 +299,20 @@ public class Session
 			UISlider sl = c as UISlider;
 			UITexture tx = c as UITexture;
 			tk2dAnimatedSprite a = c as tk2dAnimatedSprite;
+			CameraFade f = c as CameraFade;
 			what += l != null && l.text.Length > 0 ? " \"" + l.text.Replace("\n", "\\n") + "\""
-				: s != null && s.spriteName.Length > 0 ? " sprite " + s.spriteName
+				: s != null && s.spriteName.Length > 0 ? " sprite " + s.spriteName + Tint(s.color)
 				: sl != null ? " slider " + sl.sliderValue.ToString("0.00", Inv)
 				: tx != null && tx.mainTexture != null ? " texture " + tx.mainTexture.name
-				: a != null && a.anim != null && a.clipId >= 0 && a.clipId < a.anim.clips.Length ? " anim " + a.anim.clips[a.clipId].name : "";
+				: a != null && a.anim != null && a.clipId >= 0 && a.clipId < a.anim.clips.Length ? " anim " + a.anim.clips[a.clipId].name + Tint(a.color)
+				: f != null ? " overlay" + Tint(f.overlay) : "";
 		}
-		if (t.GetComponent<PlayerCtrl>() != null || t.GetComponent<RandomPlayerCtrl>() != null)
+		// where the player, the patterns, the camera and (on the screen) the background layers are
+		bool bg = t.GetComponent<BGAnimationCtrl>() != null;
+		if (t.GetComponent<PlayerCtrl>() != null || t.GetComponent<RandomPlayerCtrl>() != null || t.GetComponent<PatternCtrl>() != null || t.CompareTag("MainCamera") || bg)
 		{
-			what += string.Format(Inv, " at {0:0.0},{1:0.0}", t.position.x, t.position.y);
+			Vector3 p = bg ? t.localPosition : t.position;
+			what += string.Format(Inv, " at {0:0.0},{1:0.0}", p.x, p.y) + (t.localScale.x != 1 ? " scale " + t.localScale.x.ToString("0.0", Inv) : "");
 		}
 		if (t.name.StartsWith("BT_") || t.name.StartsWith("Item_"))
 		{

@@ -56,6 +56,7 @@ public class RandomBoxCtrl : MonoBehaviour {
         // 아이템 생성
         int rnd = Random.Range(0, ItemList.Length);
         GameObject item = Instantiate(ItemList[rnd]) as GameObject;
+        item.transform.parent = other.transform.parent;
 
         // 아이템 위치 보정
         item.transform.position = new Vector3(other.transform.position.x, other.transform.position.y, other.transform.position.z);
