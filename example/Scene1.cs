@@ -11,8 +11,8 @@ static class Scene1
 
 	// the level: per pattern, items "code x y" with codes c coin, e energy, k cloud, b block, nN note N, r random box, rX a box
 	// of one bonus item X (m magnet, d double coin, h helmet, s small, b booster, t slow time, p shield), m missile (x = delay
-	// after the count of patterns passed changes, i.e. after entering the pattern), g guided missile, t spawn trigger (coins appear 30 m after it); y -3.3 is the
-	// bottom lane (no touch), 3.3 the top lane (touch held)
+	// after the count of patterns passed changes, i.e. after entering the pattern), g guided missile, t spawn trigger (coins
+	// appear 30 m after it); y -3.3 is the bottom lane (no touch), 3.3 the top lane (touch held)
 	const string StartPattern = "c 1 -3.3, c 2 -3.3, k 4 -3.3, e 6.5 -3.3, b 9 -3.3, rh 12 -3.3, k 14.5 -3.3, b 17 -3.3, c 20 -3.3, c 21 -3.3, c 22 -3.3, "
 		+ "n1 2 3.3, n2 5 3.3, n3 8 3.3, n4 11 3.3, n5 14 3.3, n6 17 3.3, n7 20 3.3, n8 23 3.3";
 	static readonly string[][] Groups =
@@ -178,6 +178,7 @@ static class Scene1
 
 		PlayerCtrl player = B.Make<PlayerCtrl>("Player", tag: "PlayerRoot");
 		player.Height = 0.08f;
+		// the shock wave of the bomb, the booster and the revive: a box over the screen that knocks out obstacles as a shield does
 		player.BoosterEffect = B.Effect("BoosterEffect", true);
 		player.BoosterEffect.tag = "Shield";
 		Box(player.BoosterEffect, 26).size = new Vector3(26, 8, 1);
@@ -194,7 +195,7 @@ static class Scene1
 		info.BoosterEffect = B.Go("BoosterEffect", look, active: false);
 		B.Anim(player.gameObject, "Start", 1.5f, true, 0.5f, "ShowStartEffect", 1.5f, "RemoveStartAni");
 
-		BGCtrl bg = B.Make<BGCtrl>("BG", cam, -4.4f);
+		BGCtrl bg = B.Make<BGCtrl>("BG", cam, -4.4f);	// the background goes with the camera; its layers scroll and wrap
 		bg.MaterialList = new Material[4];
 		bg.BackPS = B.Make<ParticleSystem>("BackPS", bg);
 		B.Add<MeshRenderer>(bg.BackPS.gameObject);
@@ -289,7 +290,7 @@ static class Scene1
 			RandomBoxCtrl box = B.Add<RandomBoxCtrl>(g);
 			box.EffectIndex = 3;
 			box.SoundIndex = 55;
-			box.ItemList = bonus = bonus ?? BonusItems();
+			bonus = bonus ?? BonusItems();
 			box.ItemList = code == "r" ? bonus : new[] { bonus["mdhsbtp".IndexOf(code[1])] };
 			break;
 		case 'm':
@@ -371,7 +372,7 @@ static class Scene1
 
 	static GameObject Shield()
 	{
-		ShieldCtrl s = B.Make<ShieldCtrl>("Item_Shield");
+		ShieldCtrl s = B.Make<ShieldCtrl>("Shield");
 		s.tag = "Shield";
 		Box(s.gameObject, 1);
 		B.Clips(B.Add<tk2dAnimatedSprite>(s.gameObject), "Shield");
