@@ -27,10 +27,13 @@ public class Game
 	public Game(string data = null, params string[] args)
 	{
 		Data = data ?? Path.Combine(Path.GetTempPath(), "findingwind-" + Guid.NewGuid().ToString("N"));
-		string[] all = new string[args.Length + 2];
+		// a fixed clock (a later --date wins), so that no test meets midnight or a week's end by chance
+		string[] all = new string[args.Length + 4];
 		all[0] = "--data";
 		all[1] = Data;
-		args.CopyTo(all, 2);
+		all[2] = "--date";
+		all[3] = "2027-01-06T10:00:00";
+		args.CopyTo(all, 4);
 		Type session = m_Context.LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "FindingWind.Example.dll")).GetType("Session");
 		m_Session = Activator.CreateInstance(session, m_Out, all);
 	}
