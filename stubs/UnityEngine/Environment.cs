@@ -18,7 +18,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Time
@@ -28,7 +27,6 @@ namespace UnityEngine
 		static float scale = 1;
 
 		public static float deltaTime { get { return dt; } }
-		public static float unscaledDeltaTime { get { return 1f / 60; } }
 		public static float time { get { return (float)now; } }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
@@ -140,8 +138,6 @@ namespace UnityEngine
 	{
 		public static bool isDebugBuild { get { return false; } }
 		public static void Log(object message) { }
-		public static void LogWarning(object message) { }
-		public static void LogError(object message) { }
 	}
 
 	public static class GUI

@@ -31,7 +31,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int GetInstanceID() { return id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static bool operator ==(Object a, Object b)
@@ -62,7 +61,6 @@ namespace UnityEngine
 		}
 
 		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { Engine.Kill(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -10,7 +10,6 @@ namespace UnityEngine
 		sealed class Store
 		{
 			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
@@ -44,12 +43,6 @@ namespace UnityEngine
 			return S.ints.TryGetValue(key, out v) ? v : defaultValue;
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0)
-		{
-			float v;
-			return S.floats.TryGetValue(key, out v) ? v : defaultValue;
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			string v;
@@ -57,9 +50,7 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key); S.ints[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { Set(key); S.floats[key] = value; Save(); }
 		public static void SetString(string key, string value) { Set(key); S.strings[key] = value; Save(); }
-		public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
 
 		public static void DeleteKey(string key)
 		{
@@ -77,7 +68,6 @@ namespace UnityEngine
 		static void Set(string key)
 		{
 			S.ints.Remove(key);
-			S.floats.Remove(key);
 			S.strings.Remove(key);
 		}
 	}

@@ -50,7 +50,6 @@ namespace UnityEngine
 		[NonSerialized] bool instanced;
 
 		public bool enabled { get; set; } = true;
-		public Material sharedMaterial { get { return shared; } set { shared = value; } }
 
 		// as in Unity, the first use of material gives this renderer its own copy
 		public Material material
