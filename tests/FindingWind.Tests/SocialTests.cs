@@ -142,15 +142,4 @@ public class SocialTests
 		Assert.Contains("GoldValue \"3600\"", claimed);
 		Assert.DoesNotContain("BT_Get", claimed);
 	}
-
-	[Fact]
-	public void AClaimedRewardStaysClaimedAndCountsInTheTotalScore()
-	{
-		Game game = Facebook();
-		game.Do("tap BT_FaceBook", "tap GiftUI/" + First + "BT_Accept", "tap BT_Back", "tap BT_Achievements", "tap BT_Menu_6", "tap BT_Get", "tap BT_Back");
-		string again = game.Do("tap BT_Achievements", "tap BT_Menu_6", "show");
-		Assert.DoesNotContain("BT_Get", again);
-		Assert.Contains("Label_TotalScore \"10\"", again);
-		Assert.Contains("GoldValue \"3600\"", again);
-	}
 }

@@ -1272,9 +1272,9 @@ public class TitleUICtrl : MonoBehaviour
 		NetCtrl.Instance.SendServerMessage("getItemInfo", form, "CallBackItemData", gameObject);
 	}
 
-	void CallBackItemData(string data)
+	void CallBackItemData(string strData)
 	{
-		JSONObject workObj = new JSONObject(data);
+		JSONObject workObj = new JSONObject(strData);
 		if(workObj.HasField("message"))
 		{
 			GameCtrl.ShowMessageBox("ErrorCode : " + workObj.GetField("result").ToString(), workObj.GetField("message").ToString());
@@ -1289,13 +1289,13 @@ public class TitleUICtrl : MonoBehaviour
 			for(int i = 0 ; i < jsonData.list.Count ; i++)
 			{
 				JSONObject jsonItem = jsonData[i];
-				ShopBuyItemData data_ = new ShopBuyItemData();
-				data_.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
-				data_.Cost = int.Parse(jsonItem.GetField("Cost").ToString());
-				data_.Type = (ShopBuyItemData.TYPE)(int.Parse(jsonItem.GetField("ItemAttributeType").ToString()));
-				data_.Value = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
-				data_.NextValue = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
-				DataCtrl.GetInstance().ShopDataList.ItemList.Add(data_);
+				ShopBuyItemData data = new ShopBuyItemData();
+				data.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
+				data.Cost = int.Parse(jsonItem.GetField("Cost").ToString());
+				data.Type = (ShopBuyItemData.TYPE)(int.Parse(jsonItem.GetField("ItemAttributeType").ToString()));
+				data.Value = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
+				data.NextValue = float.Parse(jsonItem.GetField("ItemAttributeValue").ToString());
+				DataCtrl.GetInstance().ShopDataList.ItemList.Add(data);
 			}
 
 			// Roulette
@@ -1312,24 +1312,24 @@ public class TitleUICtrl : MonoBehaviour
 			for(int i = 0 ; i < jsonInApp.list.Count ; i++)
 			{
 				JSONObject jsonItem = jsonInApp[i];
-				STCoustData data_ = new STCoustData();
-				data_.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
-				data_.nType = int.Parse(jsonItem.GetField("ItemType").ToString());
-				data_.nBuyType = int.Parse(jsonItem.GetField("ItemBuyType").ToString());
-				data_.PriceKR = int.Parse(jsonItem.GetField("ItemPrice_KR").ToString());
-				data_.PriceUS = float.Parse(jsonItem.GetField("ItemPrice_US").ToString());
-				data_.BuyCount = int.Parse(jsonItem.GetField("ItemBuyCount").ToString());
+				STCoustData data = new STCoustData();
+				data.SN = int.Parse(jsonItem.GetField("ItemSN").ToString());
+				data.nType = int.Parse(jsonItem.GetField("ItemType").ToString());
+				data.nBuyType = int.Parse(jsonItem.GetField("ItemBuyType").ToString());
+				data.PriceKR = int.Parse(jsonItem.GetField("ItemPrice_KR").ToString());
+				data.PriceUS = float.Parse(jsonItem.GetField("ItemPrice_US").ToString());
+				data.BuyCount = int.Parse(jsonItem.GetField("ItemBuyCount").ToString());
 				
-				switch(data_.nType)
+				switch(data.nType)
 				{
 				case 1:
-					DataCtrl.GetInstance().ShopDataList.GoldDataList.Add(data_);
+					DataCtrl.GetInstance().ShopDataList.GoldDataList.Add(data);
 					break;
 				case 2:
-					DataCtrl.GetInstance().ShopDataList.TokenDataList.Add(data_);
+					DataCtrl.GetInstance().ShopDataList.TokenDataList.Add(data);
 					break;
 				case 3:
-					DataCtrl.GetInstance().ShopDataList.CashDataList.Add(data_);
+					DataCtrl.GetInstance().ShopDataList.CashDataList.Add(data);
 					break;
 				}
 			}
@@ -1346,9 +1346,9 @@ public class TitleUICtrl : MonoBehaviour
 		NetCtrl.Instance.SendServerMessage("getItemUpgradeInfo", form, "CallBackItemUpgrade", gameObject);
 	}
 
-	void CallBackItemUpgrade(string data)
+	void CallBackItemUpgrade(string strData)
 	{
-		JSONObject workObj = new JSONObject(data);
+		JSONObject workObj = new JSONObject(strData);
 		if(workObj.HasField("message"))
 		{
 			GameCtrl.ShowMessageBox("ErrorCode : " + workObj.GetField("result").ToString(), workObj.GetField("message").ToString());
@@ -1362,14 +1362,14 @@ public class TitleUICtrl : MonoBehaviour
 				JSONObject jsonItem = jsonData[i];
 				int sn = int.Parse(jsonItem.GetField("ItemSN").ToString());
 
-				foreach(ShopBuyItemData data_ in DataCtrl.GetInstance().ShopDataList.ItemList)
+				foreach(ShopBuyItemData data in DataCtrl.GetInstance().ShopDataList.ItemList)
 				{
-					if(data_.SN == sn)
+					if(data.SN == sn)
 					{
-						data_.Level = int.Parse(jsonItem.GetField("CurrentUpgradeItemLevel").ToString());
-						data_.Cost = int.Parse(jsonItem.GetField("NextUpgradeCost").ToString());
-						data_.Value = float.Parse(jsonItem.GetField("CurrentItemAttributeValue").ToString());
-						data_.NextValue = float.Parse(jsonItem.GetField("NextItemAttributeValue").ToString());
+						data.Level = int.Parse(jsonItem.GetField("CurrentUpgradeItemLevel").ToString());
+						data.Cost = int.Parse(jsonItem.GetField("NextUpgradeCost").ToString());
+						data.Value = float.Parse(jsonItem.GetField("CurrentItemAttributeValue").ToString());
+						data.NextValue = float.Parse(jsonItem.GetField("NextItemAttributeValue").ToString());
 						break;
 					}
 				}
@@ -1387,9 +1387,9 @@ public class TitleUICtrl : MonoBehaviour
 		NetCtrl.Instance.SendServerMessage("getUserItemList", form, "CallBackUserItemList", gameObject);
 	}
 
-	void CallBackUserItemList(string data)
+	void CallBackUserItemList(string strData)
 	{
-		JSONObject workObj = new JSONObject(data);
+		JSONObject workObj = new JSONObject(strData);
 		if(workObj.HasField("message"))
 		{
 			GameCtrl.ShowMessageBox("ErrorCode : " + workObj.GetField("result").ToString(), workObj.GetField("message").ToString());
@@ -1412,11 +1412,11 @@ public class TitleUICtrl : MonoBehaviour
 				if(jsonItem == null || jsonItem.type == JSONObject.Type.NULL) break;
 
 				int sn = int.Parse(jsonItem.GetField("CharacterSN").ToString());
-				ItemData data_ = new ItemData();
-				data_.SN = sn;
-				data_.ID = DataCtrl.GetInstance().ShopDataList.GetCharacterData(sn).SN;
-				data_.Value = 1;
-				DataCtrl.GetInstance().CharacterList.Add(data_);
+				ItemData data = new ItemData();
+				data.SN = sn;
+				data.ID = DataCtrl.GetInstance().ShopDataList.GetCharacterData(sn).SN;
+				data.Value = 1;
+				DataCtrl.GetInstance().CharacterList.Add(data);
 
 				// head
 				JSONObject jsonHead = jsonItem.GetField("head_list");
@@ -1489,12 +1489,12 @@ public class TitleUICtrl : MonoBehaviour
 				int value = int.Parse(item.GetField("ItemCount").ToString());
 				int level = int.Parse(item.GetField("ItemLevel").ToString());
 				
-				BuyItemData data_ = new BuyItemData();
-				data_.ID = sn;
-				data_.Value = value;
-				data_.Level = level;
+				BuyItemData data = new BuyItemData();
+				data.ID = sn;
+				data.Value = value;
+				data.Level = level;
 				
-				DataCtrl.GetInstance().ItemList.Add(data_);
+				DataCtrl.GetInstance().ItemList.Add(data);
 			}
 
 			JSONObject jsonSelect = workObj.GetField("character_set_list");
@@ -1968,11 +1968,11 @@ public class TitleUICtrl : MonoBehaviour
 		NetCtrl.Instance.SendServerMessage("setBuySkinItem", form, "CallBackBuySkinItem", gameObject);
 	}
 	
-	void CallBackBuySkinItem(string data)
+	void CallBackBuySkinItem(string strData)
 	{
 		GameCtrl.LodingMessage(false);
 
-		JSONObject workObj = new JSONObject(data);
+		JSONObject workObj = new JSONObject(strData);
 		if(workObj.HasField("message"))
 		{
 			if(workObj.GetField("result").ToString() == "202")
@@ -2003,25 +2003,25 @@ public class TitleUICtrl : MonoBehaviour
 					int headSN = int.Parse(chatData.GetField("HeadSN").ToString());
 					int bodySN = int.Parse(chatData.GetField("BodySN").ToString());
 					
-					Shop_SkinData		data_ = DataCtrl.GetInstance().ShopDataList.GetCharacterData(charSN);
-					if(data_ != null)
+					Shop_SkinData		data = DataCtrl.GetInstance().ShopDataList.GetCharacterData(charSN);
+					if(data != null)
 					{
-						DataCtrl.GetInstance().SetCharacterData(data_.SkinSN, data_.SN);
+						DataCtrl.GetInstance().SetCharacterData(data.SkinSN, data.SN);
 					}
 					GetInstance().SetCharacter(charSN);
 					
-					data_ = DataCtrl.GetInstance().ShopDataList.GetHeadData(headSN);
-					if(data_ != null)
+					data = DataCtrl.GetInstance().ShopDataList.GetHeadData(headSN);
+					if(data != null)
 					{
-						DataCtrl.GetInstance().SetHeadData(data_.SkinSN, data_.Grade, data_.SN, data_.SubSN);
-						GetInstance().SetHead(data_.Grade, data_.SubSN);
+						DataCtrl.GetInstance().SetHeadData(data.SkinSN, data.Grade, data.SN, data.SubSN);
+						GetInstance().SetHead(data.Grade, data.SubSN);
 					}
 					
-					data_ = DataCtrl.GetInstance().ShopDataList.GetBodyData(bodySN);
-					if(data_ != null)
+					data = DataCtrl.GetInstance().ShopDataList.GetBodyData(bodySN);
+					if(data != null)
 					{
-						DataCtrl.GetInstance().SetBodyData(data_.SkinSN, data_.Grade, data_.SN, data_.SubSN);
-						GetInstance().SetBody(data_.Grade, data_.SubSN);
+						DataCtrl.GetInstance().SetBodyData(data.SkinSN, data.Grade, data.SN, data.SubSN);
+						GetInstance().SetBody(data.Grade, data.SubSN);
 					}
 				}
 				break;

@@ -190,11 +190,11 @@ public class ItemBuyUICtrl : MonoBehaviour {
 
 		NetCtrl.Instance.SendServerMessage("setUpgradeItem", form, "CallBackUpgradeItem", this.gameObject);
 	}
-	void CallBackUpgradeItem(string data)
+	void CallBackUpgradeItem(string strData)
 	{
 		GameCtrl.LodingMessage(false, string.Empty);
 		
-		JSONObject json = new JSONObject(data);
+		JSONObject json = new JSONObject(strData);
 		
 		// Coin이 부족할때
 		if(json.HasField("message")) {
@@ -240,12 +240,12 @@ public class ItemBuyUICtrl : MonoBehaviour {
 		int nUpgradeCostType = int.Parse(json.GetField("UpgradeCostType").ToString());
 		int nUpgradeCost = int.Parse(json.GetField("UpgradeCost").ToString());
 
-		ShopBuyItemData data_ = DataCtrl.GetInstance().ShopDataList.GetItemData(nItemSN);
-		if(data_ != null) {
-			data_.Level = nItemLevel;
-			data_.Cost  = nNextUpgradeCost;
-			data_.Value = currentItemAttributeValue;
-			data_.NextValue = nextItemAttributeValue;
+		ShopBuyItemData data = DataCtrl.GetInstance().ShopDataList.GetItemData(nItemSN);
+		if(data != null) {
+			data.Level = nItemLevel;
+			data.Cost  = nNextUpgradeCost;
+			data.Value = currentItemAttributeValue;
+			data.NextValue = nextItemAttributeValue;
 		}
 		
 		// Buy Effect

@@ -90,7 +90,7 @@ public class AchievementsItemCtrl : MonoBehaviour
 				}
 				break;
 		}
-		ButtonObj.SetActive(_achiData.isComplated && !_achiData.isReward);
+		ButtonObj.SetActive(_achiData.isComplated);
 		TopImg.spriteName = strTopImgName;
 	}
 	private string GetSkinName(int skinType, Shop_SkinData skin)

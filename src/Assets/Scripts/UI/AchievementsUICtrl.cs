@@ -145,10 +145,10 @@ public class AchievementsUICtrl : MonoBehaviour {
 		NetCtrl.Instance.SendServerMessage("getUserAMList", webForm, "CallBackGetList", this.gameObject);
 		GameCtrl.LodingMessage(true, "Loading...");
 	}
-	void CallBackGetList(string data)
+	void CallBackGetList(string strData)
 	{
 		GameCtrl.LodingMessage(false, string.Empty);
-		JSONObject jsonObject = new JSONObject(data);
+		JSONObject jsonObject = new JSONObject(strData);
 		if (jsonObject.HasField("message"))
 		{
 			GameCtrl.ShowMessageBox("ErrorCode : " + jsonObject.GetField("result").ToString(), 
@@ -181,19 +181,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray0.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem0.Add(data_);
+			_listItem0.Add(data);
 		}
 		// type 1
 		_listItem1.Clear();
@@ -202,19 +202,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray1.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem1.Add(data_);
+			_listItem1.Add(data);
 		}
 		// type 2
 		_listItem2.Clear();
@@ -223,19 +223,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray2.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem2.Add(data_);
+			_listItem2.Add(data);
 		}
 		// type 3
 		_listItem3.Clear();
@@ -244,19 +244,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray3.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem3.Add(data_);
+			_listItem3.Add(data);
 		}
 		// type 4
 		_listItem4.Clear();
@@ -265,19 +265,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray4.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem4.Add(data_);
+			_listItem4.Add(data);
 		}
 		// type 5
 		_listItem5.Clear();
@@ -286,19 +286,19 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonArray5.list[i] as JSONObject;
 			
-			AchievementItemData data_ = new AchievementItemData();
+			AchievementItemData data = new AchievementItemData();
 			
-			data_.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
-			data_.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
-			data_.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
-			data_.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
-			data_.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
-			data_.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
-			data_.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
-			data_.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
-			data_.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
+			data.SN = int.Parse(jsonObj.GetField("User_AM_SN").ToString());
+			data.nIndex = int.Parse(jsonObj.GetField("AM_Index").ToString());
+			data.isComplated = jsonObj.GetField("AM_Completed").ToString () == "1" ? true : false;
+			data.isReward = jsonObj.GetField("AM_IsReward").ToString () == "1" ? true : false;
+			data.nCurrValue = int.Parse(jsonObj.GetField("AM_Current_Value").ToString());
+			data.nComplateValue = int.Parse(jsonObj.GetField("AM_Complete_Value").ToString());
+			data.nRewardScore = int.Parse(jsonObj.GetField("AM_Reward_Score").ToString());
+			data.nRewardType = int.Parse(jsonObj.GetField("AM_Reward_Type").ToString());
+			data.nRewardIndex = int.Parse(jsonObj.GetField("AM_Reward_Index").ToString());
 			
-			_listItem5.Add(data_);
+			_listItem5.Add(data);
 		}
 
 		ShowRewardScore();
