@@ -1,22 +1,17 @@
-// Stand-in for the ads side of com.pribenex.findingwind.AdMobActivity: records and prints the calls.
-using System.Collections.Generic;
+// Stand-in for the ads side of com.pribenex.findingwind.AdMobActivity: prints the calls.
 using UnityEngine;
 
 namespace com.pribenex.findingwind
 {
 	public class AdMobActivity
 	{
-		public static readonly List<string> Calls = new();
-
 		public static void Register()
 		{
-			Calls.Clear();
 			Host.RegisterJava("com.pribenex.findingwind.AdMobActivity", new AdMobActivity());
 		}
 
 		static void Log(string call)
 		{
-			Calls.Add(call);
 			Host.Print("[ads] " + call);
 		}
 

@@ -8,7 +8,7 @@ using Form = System.Collections.Generic.Dictionary<string, string>;
 
 public static partial class GameServer
 {
-	// Skins: per character and kind (0 head, 1 body, 2 accessory) SkinSN (c-1)*10+i, i 1..10: grades 1-3 with subs 1-3, then grade 4 (sub 6).
+	// Skins: per character and kind (0 head, 1 body, 2 accessory) SkinSN (c-1)*10+i (bodies 100 more), i 1..10: grades 1-3 with subs 1-3, then grade 4 (sub 6).
 	// Dandelions (kind 3): RiderSN 1..10 with the same grades.
 	static readonly string[] AttrNames = { "EnergyAdd", "EnergyDesc", "CloudCrash", "BlockCrash", "MissileCrash", "AddMagnetTime", "AddDoubleCoinTime", "AddShieldCnt", "AddExp", "EnergyMax", "CharOption", "CrashAll" };
 	static readonly string[] KindKey = { "head", "body", "accessary" }, KindSN = { "HeadSN", "BodySN", "AccessarySN" };
@@ -23,9 +23,9 @@ public static partial class GameServer
 
 	static int Grade(int i) => i <= 3 ? 1 : i <= 6 ? 2 : i <= 9 ? 3 : 4;
 
-	static int CharOf(int sn) => (sn - 1) / 10 + 1;
+	static int CharOf(int sn) => (sn % 100 - 1) / 10 + 1;
 
-	static int Def(int c) => (c - 1) * 10 + 1;
+	static int Def(int c, int kind = 0) => (kind == 1 ? 100 : 0) + (c - 1) * 10 + 1;
 
 	static List<int> Owned(Player p, int kind) => new[] { p.Heads, p.Bodies, p.Accs, p.Riders }[kind];
 
@@ -60,7 +60,7 @@ public static partial class GameServer
 	}
 
 	static JsonObject SkinInfo(int kind) => Obj("list", Arr(Enumerable.Range(1, 5).Select(c => Obj("CharacterSN", c, "grade", Arr(Enumerable.Range(1, 4).Select(g => Obj("Grade", g,
-		KindKey[kind] + "_list", Arr(Enumerable.Range(1, 10).Where(i => Grade(i) == g).Select(i => Block(Obj(KindSN[kind], Def(c) - 1 + i), SkinPrice(kind, i), KindText[kind], SkinAttr(kind, i, c)))))))))));
+		KindKey[kind] + "_list", Arr(Enumerable.Range(1, 10).Where(i => Grade(i) == g).Select(i => Block(Obj(KindSN[kind], Def(c, kind) - 1 + i), SkinPrice(kind, i), KindText[kind], SkinAttr(kind, i, c)))))))))));
 
 	static int Lv(Player p, int sn) => p.Levels.GetValueOrDefault(sn);
 
@@ -90,7 +90,7 @@ public static partial class GameServer
 		"default_item_list", Arr(p.Items.Where(x => x.Value > 0).Select(x => Obj("ItemSN", x.Key, "ItemCount", x.Value, "ItemLevel", 0))),
 		"character_set_list", Arr(Enumerable.Range(1, 5).Select(c =>
 		{
-			int[] s = p.Sets.GetValueOrDefault(c) ?? new[] { Def(c), Def(c), 0, 1 };
+			int[] s = p.Sets.GetValueOrDefault(c) ?? new[] { Def(c), Def(c, 1), 0, 1 };
 			return Obj("CharacterSN", c, "HeadSN", s[0], "BodySN", s[1], "AccessarySN", s[2], "RiderSN", s[3]);
 		})));
 
@@ -192,10 +192,10 @@ public static partial class GameServer
 			}
 			Give(p, sn);
 			JsonObject o = Bought(sn, 1, cp[0], cp[1], 1);
-			o["CharacterInfo"] = Obj("CharacterSN", sn, "HeadSN", Def(sn), "BodySN", Def(sn));
+			o["CharacterInfo"] = Obj("CharacterSN", sn, "HeadSN", Def(sn), "BodySN", Def(sn, 1));
 			return o;
 		}
-		if (type < 2 || type > 5 || sn < 1 || sn > (kind == 3 ? 10 : 50))
+		if (type < 2 || type > 5 || sn < Def(1, kind) || sn >= Def(1, kind) + (kind == 3 ? 10 : 50))
 		{
 			return Err(201, "Unknown item");
 		}
@@ -243,7 +243,7 @@ public static partial class GameServer
 		if (type >= 1 && type <= 4)
 		{
 			int kind = type - 1;
-			List<int> free = (kind == 3 ? Enumerable.Range(1, 10) : (cash ? new List<int> { c } : p.Chars).SelectMany(x => Enumerable.Range(Def(x), 10)))
+			List<int> free = (kind == 3 ? Enumerable.Range(1, 10) : (cash ? new List<int> { c } : p.Chars).SelectMany(x => Enumerable.Range(Def(x, kind), 10)))
 				.Where(s => (Grade(kind == 3 ? s : (s - 1) % 10 + 1) > 1) == cash && !Owned(p, kind).Contains(s)).ToList();
 			if (free.Count > 0)
 			{

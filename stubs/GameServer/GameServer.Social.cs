@@ -15,10 +15,10 @@ public static partial class GameServer
 
 	static int AMScore(int i) => 10 * (i % 2 + 1);
 
-	// 0 gold, 1 crystals, 2 gold-roulette tickets, 3 crystal-roulette tickets, 5 a consumable (index 2: a booster), 7 a body skin (SkinSN 10: the cat's grade-4 body)
+	// 0 gold, 1 crystals, 2 gold-roulette tickets, 3 crystal-roulette tickets, 5 a consumable (index 2: a booster), 7 a body skin (SkinSN 110: the cat's grade-4 body)
 	static int AMRewardType(int i) => new[] { 0, 1, 0, 2, 0, 3, 0, 1, 0, 5, 0, 7 }[i];
 
-	static int AMRewardValue(int i) => new[] { 500, 10, 500, 1, 500, 1, 500, 10, 500, 2, 500, 10 }[i];
+	static int AMRewardValue(int i) => new[] { 500, 10, 500, 1, 500, 1, 500, 10, 500, 2, 500, 110 }[i];
 
 	static int Stat(Player p, int t) => t == 0 ? p.MaxDistance : t == 2 ? p.MaxScore : t == 5 ? p.Sent.Count : p.Stats[t];
 

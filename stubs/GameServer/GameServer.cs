@@ -12,8 +12,7 @@ using Form = System.Collections.Generic.Dictionary<string, string>;
 public static partial class GameServer
 {
 	public static int Status = 1;				// 1 open, 2 maintenance, 3 emergency
-	public static int StaminaCoolTime = 480;	// seconds for one heart
-	const int MaxStamina = 10, DayRewardGold = 100, HeartCoolTime = 3600;
+	const int MaxStamina = 10, StaminaCoolTime = 480, DayRewardGold = 100, HeartCoolTime = 3600;
 
 	class Player
 	{
@@ -140,7 +139,7 @@ public static partial class GameServer
 			int c = int.Parse(v[4]);
 			Give(b, c);
 			b.Char = c;
-			b.Sets[c] = new[] { Def(c) + 3, Def(c), Def(c), 5 };
+			b.Sets[c] = new[] { Def(c) + 3, Def(c, 1), Def(c), 5 };
 			b.Heads.Add(Def(c) + 3);
 			b.Accs.Add(Def(c));
 			b.Riders.Add(5);
@@ -167,8 +166,8 @@ public static partial class GameServer
 	{
 		p.Chars.Add(c);
 		p.Heads.Add(Def(c));
-		p.Bodies.Add(Def(c));
-		p.Sets[c] = new[] { Def(c), Def(c), 0, 1 };
+		p.Bodies.Add(Def(c, 1));
+		p.Sets[c] = new[] { Def(c), Def(c, 1), 0, 1 };
 	}
 
 	static System.Random Rng() => new System.Random(Host.Seed * 7919 + state.Rolls++);

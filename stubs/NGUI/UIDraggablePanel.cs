@@ -6,10 +6,8 @@ public class UIGrid : MonoBehaviour
 {
 	public enum Arrangement { Horizontal, Vertical }
 	public Arrangement arrangement = Arrangement.Horizontal;
-	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool sorted;
 	bool started;
 
 	void Start()
@@ -26,13 +24,10 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform t in transform)
 			if (t.gameObject.activeSelf)
 				list.Add(t);
-		if (sorted)
-			list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		for (int i = 0; i < list.Count; i++)
 		{
-			int x = maxPerLine > 0 ? i % maxPerLine : i, y = maxPerLine > 0 ? i / maxPerLine : 0;
 			float z = list[i].localPosition.z;
-			list[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
+			list[i].localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * i, 0, z) : new Vector3(0, -cellHeight * i, z);
 		}
 	}
 }

@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-	public class AndroidJavaObject : IDisposable
+	public class AndroidJavaObject
 	{
 		internal readonly string className;
 
@@ -26,8 +26,6 @@ namespace UnityEngine
 			}
 			return r is ReturnType ? (ReturnType)r : (ReturnType)Convert.ChangeType(r, typeof(ReturnType), CultureInfo.InvariantCulture);
 		}
-
-		public void Dispose() { }
 
 		object Dispatch(string method, object[] args)
 		{

@@ -94,7 +94,7 @@ namespace UnityEngine
 		{
 			string at = e.StackTrace == null ? "" : e.StackTrace.Split('\n')[0].Trim();
 			string line = "[error] " + target.GetType().Name + "." + method + ": " + e.GetType().Name + ": " + e.Message + " " + at;
-			if (Host.PrintErrors && errors.Add(line))
+			if (errors.Add(line))
 			{
 				Host.Print(line);
 			}

@@ -199,8 +199,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Send(methodName, value, true); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { Broadcast(methodName, null, false); }
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Broadcast(methodName, value, true); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { Upwards(methodName, null, false); }
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Upwards(methodName, value, true); }
 
 		internal void Send(string method, object value, bool hasValue)
 		{
@@ -224,14 +222,6 @@ namespace UnityEngine
 			foreach (Transform t in m_Transform.children.ToArray())
 			{
 				t.gameObject.Broadcast(method, value, hasValue);
-			}
-		}
-
-		void Upwards(string method, object value, bool hasValue)
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				t.gameObject.Send(method, value, hasValue);
 			}
 		}
 

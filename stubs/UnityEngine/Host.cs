@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static int Seed = 1;
 		public static int ScreenWidth = 1280, ScreenHeight = 720;
 		public static bool PrintSound = true;
-		public static bool PrintErrors = true;
 		public static bool MouseHeld;
 		public static Vector3 MousePosition;
 		public static event Action<WebRequest, WebReply> WebAnswered;
@@ -42,9 +41,6 @@ namespace UnityEngine
 		public static void KeyUp(KeyCode key) { Input.queued.Add(key); }
 		// the live scene objects without a parent, in creation order (the host's `show` walks them)
 		public static GameObject[] Roots { get { return Engine.objects.FindAll(g => g.Live && g.m_Transform.m_Parent == null).ToArray(); } }
-
-		// the application goes to the background (true) or comes back (false): OnApplicationPause
-		public static void Pause(bool paused) { Engine.SendAll("OnApplicationPause", paused); }
 
 		public static GameObject Asset(GameObject root)
 		{
@@ -95,6 +91,5 @@ namespace UnityEngine
 		public string Error;
 		public Texture2D Texture;
 		public AssetBundle Bundle;
-		public int Frames = 2;
 	}
 }

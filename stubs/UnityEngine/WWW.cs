@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		internal static readonly List<WWW> inFlight = new List<WWW>();
 		readonly WebRequest request;
@@ -26,26 +26,18 @@ namespace UnityEngine
 			}
 			Func<WebRequest, WebReply> serve;
 			reply = Host.webs.TryGetValue(request.Host, out serve) ? serve(request) : new WebReply { Error = "Couldn't resolve host '" + request.Host + "'" };
-			left = reply.Frames;
-			if (left <= 0)
-			{
-				Finish();
-			}
-			else
-			{
-				inFlight.Add(this);
-			}
+			left = 2;
+			inFlight.Add(this);
 		}
 
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, null, version); }
 
 		public bool isDone { get { return done; } }
-		public float progress { get { return done ? 1 : 1 - (float)left / Math.Max(1, reply.Frames); } }
+		public float progress { get { return done ? 1 : 1 - left / 2f; } }
 		public string text { get { return done ? reply.Text ?? "" : ""; } }
 		public string error { get { return done ? reply.Error : null; } }
 		public Texture2D texture { get { return done && reply.Texture != null ? reply.Texture : new Texture2D(8, 8); } }
 		public AssetBundle assetBundle { get { return done ? reply.Bundle : null; } }
-		public void Dispose() { }
 
 		internal static void Tick()
 		{

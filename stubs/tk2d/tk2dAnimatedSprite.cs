@@ -1,11 +1,9 @@
-// Stand-in for 2D Toolkit (Unikron Software) 1.x sprite animation: named clips advance with Time.deltaTime, event frames SendMessage their eventInfo, a Once clip calls animationCompleteDelegate.
+// Stand-in for 2D Toolkit (Unikron Software) 1.x sprite animation: named clips advance with Time.deltaTime, a Once clip calls animationCompleteDelegate.
 using UnityEngine;
 
 [System.Serializable]
 public class tk2dSpriteAnimationFrame
 {
-	public bool triggerEvent;
-	public string eventInfo;
 }
 
 [System.Serializable]
@@ -15,7 +13,6 @@ public class tk2dSpriteAnimationClip
 	public string name;
 	public tk2dSpriteAnimationFrame[] frames;
 	public float fps = 30;
-	public int loopStart;
 	public WrapMode wrapMode = WrapMode.Loop;
 }
 
@@ -37,18 +34,11 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public delegate void AnimationCompleteDelegate(tk2dAnimatedSprite sprite, int clipId);
 	public tk2dSpriteAnimation anim;
 	public int clipId;
-	public bool playAutomatically;
 	public AnimationCompleteDelegate animationCompleteDelegate;
 	[System.NonSerialized] tk2dSpriteAnimationClip clip;
 	[System.NonSerialized] float clipTime;
 	[System.NonSerialized] int frame = -1;
 	[System.NonSerialized] bool playing;
-
-	void Start()
-	{
-		if (playAutomatically)
-			Play();
-	}
 
 	public bool IsPlaying(string name)
 	{
@@ -88,7 +78,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 		bool over = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && clipTime >= n;
 		frame = still ? 0 : over ? n - 1 : (int)clipTime % n;
 		playing = !still && !over;
-		Events(frame - 1, frame, 1);
 	}
 
 	void Update()
@@ -97,7 +86,7 @@ public class tk2dAnimatedSprite : tk2dSprite
 			return;
 		clipTime += Time.deltaTime * clip.fps;
 		tk2dSpriteAnimationClip c = clip;
-		int n = c.frames.Length, prev = frame, f = (int)clipTime;
+		int n = c.frames.Length, f = (int)clipTime;
 		switch (c.wrapMode)
 		{
 		case tk2dSpriteAnimationClip.WrapMode.Once:
@@ -105,7 +94,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 				break;
 			frame = n - 1;
 			playing = false;
-			Events(prev, n - 1, 1);
 			if (animationCompleteDelegate != null)
 				animationCompleteDelegate(this, clipId);
 			return;
@@ -114,43 +102,11 @@ public class tk2dAnimatedSprite : tk2dSprite
 			if (f >= n)
 				f = 2 * n - 2 - f;
 			frame = f;
-			Events(prev, f, f < prev ? -1 : 1);
-			return;
-		case tk2dSpriteAnimationClip.WrapMode.LoopSection:
-			int s = Mathf.Clamp(c.loopStart, 0, n - 1);
-			if (f >= s)
-				f = s + (f - s) % (n - s);
-			frame = f;
-			if (f < prev)
-			{
-				Events(prev, n - 1, 1);
-				Events(s - 1, f, 1);
-			}
-			else
-				Events(prev, f, 1);
 			return;
 		default:
 			f %= n;
 			break;
 		}
 		frame = f;
-		if (f < prev)
-		{
-			Events(prev, n - 1, 1);
-			Events(-1, f, 1);
-		}
-		else
-			Events(prev, f, 1);
-	}
-
-	void Events(int start, int last, int dir)
-	{
-		tk2dSpriteAnimationClip c = clip;
-		for (int i = start + dir; i != last + dir && clip == c; i += dir)
-		{
-			tk2dSpriteAnimationFrame fr = c.frames[i];
-			if (fr != null && fr.triggerEvent)
-				SendMessage(fr.eventInfo, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 }

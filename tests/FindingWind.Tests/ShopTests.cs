@@ -82,7 +82,7 @@ public class ShopTests
 		Assert.Contains("Head anim Cat_Face_1_1", equip);
 		Assert.Contains("Label_EnergyDec \"6.0%\"", equip);
 		game.Do("tap FaceUI/BT_ShopSlot_2/BT_Buy", "tap FaceUI/BT_Back");
-		Assert.Contains("[server] setSelectCharacter nCharacterSN=1 nHeadSN=5 nBodySN=1", game.Do("tap BT_Back"));
+		Assert.Contains("[server] setSelectCharacter nCharacterSN=1 nHeadSN=5 nBodySN=101", game.Do("tap BT_Back"));
 		Assert.Contains("Head anim Cat_Face_2_2", game.Restart().Do("tap BT_Shop", "show"));
 	}
 

@@ -16,6 +16,7 @@ public class StartTests
 			at = lobby.IndexOf("[server] " + call, at);
 			Assert.True(at >= 0, call);
 		}
+		Assert.True(lobby.IndexOf("[loading] off", at) > at);
 		Assert.Contains("GoldValue \"3100\"", lobby);
 		Assert.Contains("CashValue \"10\"", lobby);
 		Assert.Contains("TokenValue \"10\"", lobby);

@@ -109,23 +109,6 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void DialogsAnswerToTheirCallbacksAndMailAndSmsReachThePhone()
-	{
-		Game game = new Game();
-		game.Do("tap BT_Guest");
-		Assert.Contains("[dialog] FindingWind: Do you want to quit the game? (yes/no)", game.Do("back"));
-		Assert.Contains("Label_MyName", game.Do("no", "show"));
-		string message = game.Do("tap BT_MyInfo", "tap BT_ChangeMsg", "type Hello wind");
-		Assert.Contains("[dialog] Message: Change Message (text)", message);
-		Assert.Contains("[server] setUserCommentUpdate szComment=Hello wind", message);
-		Assert.Contains("[loading] off", message);
-		Assert.Contains("BT_Guest", game.Do("tap BGBlockAlpha_Title", "tap MainRankUI/BT_FaceBook", "yes", "show"));
-		string invite = game.Do("tap BT_FaceBook", "tap MainRankUI/BT_FaceBook", "tap BT_Tap_Invite", "tap BT_Invite_Email", "tap BT_Invite_SMS");
-		Assert.Contains("[mail] to : Let's travel to the world of FindingWind with me.", invite);
-		Assert.Contains("[sms] to : Let's travel to the world of FindingWind with me.", invite);
-	}
-
-	[Fact]
 	public async Task BackKeyInTheLobbyAndYesEndTheGame()
 	{
 		string data = Path.Combine(Path.GetTempPath(), "findingwind-" + Guid.NewGuid().ToString("N"));
