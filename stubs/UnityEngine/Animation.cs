@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public float time;
 		public string functionName;
-		public string stringParameter;
 	}
 
 	public class AnimationClip : Object
@@ -97,7 +96,7 @@ namespace UnityEngine
 				while (next < c.events.Count && c.events[next].time <= t)
 				{
 					AnimationEvent e = c.events[next++];
-					m_GameObject.Send(e.functionName, e.stringParameter, true);
+					m_GameObject.Send(e.functionName, null, false);
 					if (playing != c)
 					{
 						return;
