@@ -11,14 +11,15 @@ static class Scene1
 
 	// the level: per pattern, items "code x y" with codes c coin, e energy, k cloud, b block, nN note N, r random box, rX a box
 	// of one bonus item X (m magnet, d double coin, h helmet, s small, b booster, t slow time, p shield), m missile (x = delay
-	// after the count of patterns passed changes, i.e. after entering the pattern), g guided missile, t spawn trigger (coins
-	// appear 30 m after it); y -3.3 is the bottom lane (no touch), 3.3 the top lane (touch held)
+	// after the count of patterns passed changes, i.e. after entering the pattern), g guided missile, t spawn trigger (three coins
+	// in its lane 15-17 units past it appear 30 m, 12.5 units, after the player enters it; the pattern, coins included,
+	// is released when the player is 24 units into it); y -3.3 is the bottom lane (no touch), 3.3 the top lane (touch held)
 	const string StartPattern = "c 1 -3.3, c 2 -3.3, k 4 -3.3, e 6.5 -3.3, b 9 -3.3, rh 12 -3.3, k 14.5 -3.3, b 17 -3.3, c 20 -3.3, c 21 -3.3, c 22 -3.3, "
 		+ "n1 2 3.3, n2 5 3.3, n3 8 3.3, n4 11 3.3, n5 14 3.3, n6 17 3.3, n7 20 3.3, n8 23 3.3";
 	static readonly string[][] Groups =
 	{
 		new[] { "e 2 -3.3, c 5 -3.3, k 9 -3.3, e 13 -3.3, c 17 -3.3, e 21 -3.3, m 1 -3.3, rd 2 3.3, c 4 3.3, c 5 3.3, c 6 3.3, rm 10 3.3, c 12 1.5, c 13 1.5, c 14 1.5, rh 19 3.3",
-			"e 2 -3.3, b 6 -3.3, e 10 -3.3, t 12 -3.3, e 18 -3.3, k 22 -3.3, m 1 -3.3, rp 2 3.3, rs 7 3.3, c 12 3.3, c 17 3.3, c 21 3.3" },
+			"e 2 -3.3, b 6 -3.3, e 10 -3.3, t 4 -3.3, e 18 -3.3, k 22 -3.3, m 1 -3.3, rp 2 3.3, rs 7 3.3, c 12 3.3, c 17 3.3, c 21 3.3" },
 		new[] { "g 1 -3.3, k 3 -3.3, b 7 -3.3, k 11 -3.3, b 15 -3.3, r 19 -3.3, b 23 -3.3, rt 2 3.3, k 12 3.3, rb 23 3.3",
 			"m 0 -3.3, b 4 -3.3, k 8 -3.3, b 12 -3.3, k 16 -3.3, r 20 -3.3, rt 2 3.3, k 14 3.3, rb 23 3.3" },
 	};
@@ -313,9 +314,9 @@ static class Scene1
 			trigger.SpawnList = new SpawnObject2[3];
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject coin = Item(g, "c", 6 + i, 0);
+				GameObject coin = Item(g, "c", 15 + i, 0);
 				coin.SetActive(false);
-				trigger.SpawnList[i] = new SpawnObject2 { Distance = 30, Pos = 3.3f, TargetObject = coin };
+				trigger.SpawnList[i] = new SpawnObject2 { Distance = 30, Pos = 0, TargetObject = coin };
 			}
 			break;
 		}

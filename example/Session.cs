@@ -120,7 +120,7 @@ public class Session
 			}
 			break;
 		case "type":
-			if (!GeneralActivity.DialogTakesText || !GeneralActivity.Answer(line.Substring(5)))
+			if (!GeneralActivity.DialogTakesText || !GeneralActivity.Answer(line.Substring(Math.Min(5, line.Length))))
 			{
 				Host.Print("[dialog] no text box open");
 			}
@@ -285,7 +285,8 @@ public class Session
 
 	static string Tint(Color c)
 	{
-		return c == Color.white ? "" : string.Format(Inv, " color {0:0.0},{1:0.0},{2:0.0},{3:0.0}", c.r, c.g, c.b, c.a);
+		string s = string.Format(Inv, " color {0:0.0},{1:0.0},{2:0.0},{3:0.0}", c.r, c.g, c.b, c.a);
+		return s == " color 1.0,1.0,1.0,1.0" ? "" : s;
 	}
 
 	static List<string> Lines(Transform t, int depth)
@@ -307,12 +308,14 @@ public class Session
 			UISlider sl = c as UISlider;
 			UITexture tx = c as UITexture;
 			tk2dAnimatedSprite a = c as tk2dAnimatedSprite;
+			tk2dBaseSprite k = c as tk2dBaseSprite;
 			CameraFade f = c as CameraFade;
 			what += l != null && l.text.Length > 0 ? " \"" + l.text.Replace("\n", "\\n") + "\""
-				: s != null && s.spriteName.Length > 0 ? " sprite " + s.spriteName + Tint(s.color)
+				: s != null ? (s.spriteName.Length > 0 ? " sprite " + s.spriteName : "") + Tint(s.color)
 				: sl != null ? " slider " + sl.sliderValue.ToString("0.00", Inv)
 				: tx != null && tx.mainTexture != null ? " texture " + tx.mainTexture.name
 				: a != null && a.anim != null && a.clipId >= 0 && a.clipId < a.anim.clips.Length ? " anim " + a.anim.clips[a.clipId].name + Tint(a.color)
+				: k != null ? Tint(k.color)
 				: f != null ? " overlay" + Tint(f.overlay) : "";
 		}
 		// where the player, the patterns, the camera and (on the screen) the background layers are

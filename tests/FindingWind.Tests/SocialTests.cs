@@ -96,7 +96,7 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void MyStateSavesCountryAndCommentAndTheRankListShowsTheComment()
+	public void MyStateSavesCountryAndCommentTheRankListShowsTheCommentAndAnEmptyOneClearsIt()
 	{
 		Game game = Facebook();
 		string mine = game.Do("tap BT_MyInfo", "show");
@@ -111,6 +111,9 @@ public class SocialTests
 		Assert.Contains("[server] setUserCommentUpdate szComment=Hello wind", comment);
 		Assert.Contains("[server] getWeekRankList", comment);
 		Assert.Contains("LabelMsg \"Hello wind\"", comment);
+		string cleared = game.Do("tap BT_MyInfo", "tap BT_ChangeMsg", "type", "tap BGBlockAlpha_Title", "show");
+		Assert.Contains("[server] setUserCommentUpdate szComment= -> {\"Comment\":\"\"}", cleared);
+		Assert.DoesNotContain("Hello wind", cleared);
 	}
 
 	[Fact]
