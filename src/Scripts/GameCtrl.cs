@@ -336,9 +336,10 @@ public class GameCtrl : MonoBehaviour
     {
         if (_MessageBoxComplateYes != null)
         {
-            _MessageBoxComplateYes(data);
+            System.Action<string> complate = _MessageBoxComplateYes;
             _MessageBoxComplateYes = null;
             _MessageBoxComplateNo = null;
+            complate(data);
         }
     }
 
@@ -346,9 +347,10 @@ public class GameCtrl : MonoBehaviour
     {
         if (_MessageBoxComplateNo != null)
         {
-            _MessageBoxComplateNo(data);
+            System.Action<string> complate = _MessageBoxComplateNo;
             _MessageBoxComplateYes = null;
             _MessageBoxComplateNo = null;
+            complate(data);
         }
     }
 

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Xunit;
 
 // J03, J05-J10 in the lobby: Facebook login and friends, ranks, rewards, hearts, options, log out and withdraw.
@@ -108,6 +110,25 @@ public class LobbyTests
 	}
 
 	[Fact]
+	public void DayWorldAndFriendRewardsShowOneAfterAnother()
+	{
+		string data = Path.Combine(Path.GetTempPath(), "findingwind-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(data);
+		File.WriteAllText(Path.Combine(data, "prefs.json"), "{\"ints\":{\"IsNewUser\":0,\"IsFirstTutorial\":0}}");
+		Game game = new Game(data);
+		game.Do("tap BT_FaceBook");
+		// the week's best score, in the world and among the friends
+		JsonNode server = JsonNode.Parse(File.ReadAllText(Path.Combine(data, "server.json")));
+		server["Players"].AsArray().Last()["WeekScore"] = 60000;
+		File.WriteAllText(Path.Combine(data, "server.json"), server.ToJsonString());
+		Game next = game.Restart("--date", "2027-01-11");
+		Assert.Contains("[dialog] Daily reward", next.Output);
+		Assert.Contains("[dialog] This week world ranking reward", next.Do("ok"));
+		Assert.Contains("[dialog] This week friend's ranking reward   Rank : 1  Gold ticket x 1 (ok)", next.Do("ok"));
+		Assert.DoesNotContain("[dialog]", next.Do("ok", "tap BT_RankWorld"));
+	}
+
+	[Fact]
 	public void AHeartSpentCountsDownAndComesBackUntilTenThenMax()
 	{
 		Game game = new Game(null, "--date", Wed);
@@ -162,6 +183,14 @@ public class LobbyTests
 		Assert.Contains("BT_Guest [button]", gone);
 		// the account is gone from the server: signing in again makes a new one
 		Assert.Contains("\"UserSN\":1007", game.Do("tap BT_FaceBook"));
+	}
+
+	[Fact]
+	public void AGuestLoggedInAgainAfterALogOutLogsInByItselfOnTheNextStart()
+	{
+		Game game = new Game();
+		game.Do("tap BT_Guest", "tap BT_RankFriend", "yes", "tap BT_Guest");
+		Assert.Contains("[server] Login szUserID=android-0001", game.Restart().Output);
 	}
 
 	[Fact]

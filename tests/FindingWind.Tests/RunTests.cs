@@ -11,7 +11,7 @@ using Xunit;
 // blocks, missiles, energy, a helmet; top lane (touch held): the eight notes, then a box for each bonus item.
 public class RunTests
 {
-	// after tapping BT_Start, having bought the ready screen's items (BT_Item_n: 1 booster, 2 shield, 3 bomb, 4 revive)
+	// after tapping BT_Start, having bought the ready screen's items (BT_Item_n: 1 booster, 2 shield, 3 bomb, 4 revive; -n: BT_Upgrade_n)
 	static Game Start(string login, params int[] items)
 	{
 		string data = Path.Combine(Path.GetTempPath(), "findingwind-" + Guid.NewGuid().ToString("N"));
@@ -21,7 +21,7 @@ public class RunTests
 		game.Do("tap " + login, "ok", "tap BT_Ready");
 		foreach (int i in items)
 		{
-			game.Do("tap BT_Item_" + i, "tap BT_Buy");
+			game.Do(i < 0 ? "tap BT_Upgrade_" + -i : "tap BT_Item_" + i, "tap BT_Buy");
 		}
 		game.Do("tap BT_Start");
 		return game;
@@ -280,6 +280,26 @@ public class RunTests
 		Assert.DoesNotContain("ChangeRankUI", steps.Last());
 		Assert.Contains("ComplateAchievementUI", steps.Last());
 		Has(game.Do("tap BT_Back", "tap BT_MainMenu", "wait 8", "show"), "[scene] 0 loaded", "LabelScore \"" + Num(result, "Label_Score \"(\\d+)"), "Label_MyRank \"3\"", "LevelValue \"2\"", "CashValue \"12\"", "GoldValue \"" + (2300 + Num(result, "Label_Gold \"(\\d+)")));
+	}
+
+	[Fact]
+	public void MaxEnergyUpgradedOnTheReadyScreenCountsInTheRun()
+	{
+		List<string> steps = Steps(Run("BT_Guest", -2, -2), 4, 0.1);
+		int hit = steps.FindIndex(s => s.Contains("fx_12"));
+		// max energy upgraded twice: a cloud costs 10 of 120, not of 100
+		Assert.InRange(Energy(steps[hit - 1]) - Energy(steps[hit]), 0.075f, 0.095f);
+	}
+
+	[Fact]
+	public void ARestartedRunCountsOnFromTheLastResult()
+	{
+		Game game = Run("BT_FaceBook", 1);
+		Assert.Contains("LevelUpUI", game.Do("wait 40", "show"));	// 1017 m, 123 exp: level 2
+		string next = game.Do("tap BT_Back", "wait 3", "tap BT_Back", "tap BT_Restart", "wait 40", "show");
+		// 256 m; 123 - 100 + 27 of the 100 that level 1 needed
+		Has(next, "Label_Level \"2", "Label_Exp \"50%");
+		Assert.DoesNotContain("BestRecord", next);
 	}
 
 	[Fact]

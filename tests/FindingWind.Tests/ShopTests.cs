@@ -135,6 +135,16 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void CrystalRoulettePrizeGoesToTheChosenCharacter()
+	{
+		Game game = Lobby("cash_5");
+		game.Do("tap BT_BuyGold", "tap Item_3", "tap BT_Back", "tap BT_Shop", "tap BT_P2", "tap BT_OK");
+		Assert.Contains("nCharacterSN=2 byItemType=1", game.Do("tap BT_CashRoulette", "yes", "tap BT_Char_2 BT_CharEvent", "tap BT_Start", "yes"));
+		// opened again, character 1 is chosen
+		Assert.Contains("nCharacterSN=1 byItemType=3", game.Do("wait 2", "tap BT_Roulette", "wait 5", "tap BT_Close OnCloseCage", "wait 1", "tap BT_CashRoulette", "yes", "tap BT_Acc BT_SkinEvent", "tap BT_Start", "yes"));
+	}
+
+	[Fact]
 	public void RouletteWithoutTicketOrMoneyOffersTheShop()
 	{
 		Game game = Lobby();

@@ -120,6 +120,7 @@ public class TitleUICtrl : MonoBehaviour
 		
 		// playerprefs clear
 		PlayerPrefs.DeleteAll();
+		DataCtrl.GetInstance().SaveGameData();
 		
 		// GC
 		System.GC.Collect();

@@ -247,6 +247,11 @@ public class ItemBuyUICtrl : MonoBehaviour {
 			data.Value = currentItemAttributeValue;
 			data.NextValue = nextItemAttributeValue;
 		}
+		TitleUICtrl.GetInstance().ChangeCharacter(DataCtrl.GetInstance().SelectPlayInfo.CharacterID,
+			DataCtrl.GetInstance().SelectPlayInfo.HeadGrade, DataCtrl.GetInstance().SelectPlayInfo.HeadID,
+			DataCtrl.GetInstance().SelectPlayInfo.BodyGrade, DataCtrl.GetInstance().SelectPlayInfo.BodyID,
+			DataCtrl.GetInstance().SelectPlayInfo.ACCGrade, DataCtrl.GetInstance().SelectPlayInfo.ACCID,
+			DataCtrl.GetInstance().SelectPlayInfo.ManDelionGrade, DataCtrl.GetInstance().SelectPlayInfo.ManDelionID);
 		
 		// Buy Effect
 		ShowBuyEffect();

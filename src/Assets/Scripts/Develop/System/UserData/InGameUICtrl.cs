@@ -700,6 +700,9 @@ public class InGameUICtrl : MonoBehaviour {
 		ctrl.Label_Exp.text			= ( Mathf.Clamp( Mathf.Floor( value2 * 100 ), 0, 100 ) ) + "%";
 
 		ctrl.ExpGage.sliderValue 	= value2;
+		DataCtrl.GetInstance().SelectPlayInfo.CurrExp += addexp;
+		if( m_IsBestRecord )
+			DataCtrl.GetInstance().SelectPlayInfo.BestDistance = MoveDistance;
 		
 		int gold = CoinCnt;
 		
@@ -814,6 +817,8 @@ public class InGameUICtrl : MonoBehaviour {
 			ShowRankFriendUI();
 			return;
 		}
+		DataCtrl.GetInstance().SelectPlayInfo.LevelValue = level;
+		DataCtrl.GetInstance().SelectPlayInfo.CurrExp -= DataCtrl.GetInstance().SelectPlayInfo.TotalExp;
 		
 		LevelUPUI ctrl = LevelUpUI.GetComponent<LevelUPUI>();
 		if( ctrl == null )

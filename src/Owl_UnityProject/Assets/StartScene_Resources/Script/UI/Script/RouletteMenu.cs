@@ -45,6 +45,7 @@ public class RouletteMenu : MonoBehaviour
 		
 		ShopUICtrl ui = TitleUICtrl.GetInstance().GetShopUI().GetComponent<ShopUICtrl>();
 		ui.RouletteUI.SetData(1, 1);
+		m_CharID = 1;
 		
 		Label_Text.text = LocalizeCtrl.GetInstance().GetText("SYSTEM_ROULETTE_CASH_01");
 	}
@@ -56,6 +57,7 @@ public class RouletteMenu : MonoBehaviour
 		else if(o.name == "BT_Char_3")		m_CharID = 3;		
 		else if(o.name == "BT_Char_4")		m_CharID = 4;
 		else if(o.name == "BT_Char_5")		m_CharID = 5;
+		TitleUICtrl.GetInstance().GetShopUI().GetComponent<ShopUICtrl>().RouletteUI.CharID = m_CharID;
 		
 		for(int i=0; i<CharList.Length; ++i)
 		{
