@@ -37,7 +37,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 	public AnimationCompleteDelegate animationCompleteDelegate;
 	[System.NonSerialized] tk2dSpriteAnimationClip clip;
 	[System.NonSerialized] float clipTime;
-	[System.NonSerialized] int frame = -1;
 	[System.NonSerialized] bool playing;
 
 	public bool IsPlaying(string name)
@@ -76,7 +75,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 		clipTime = clipStartTime * clip.fps;
 		bool still = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Single || clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.RandomFrame;
 		bool over = clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && clipTime >= n;
-		frame = still ? 0 : over ? n - 1 : (int)clipTime % n;
 		playing = !still && !over;
 	}
 
@@ -85,28 +83,11 @@ public class tk2dAnimatedSprite : tk2dSprite
 		if (!playing)
 			return;
 		clipTime += Time.deltaTime * clip.fps;
-		tk2dSpriteAnimationClip c = clip;
-		int n = c.frames.Length, f = (int)clipTime;
-		switch (c.wrapMode)
+		if (clip.wrapMode == tk2dSpriteAnimationClip.WrapMode.Once && clipTime >= clip.frames.Length)
 		{
-		case tk2dSpriteAnimationClip.WrapMode.Once:
-			if (f < n)
-				break;
-			frame = n - 1;
 			playing = false;
 			if (animationCompleteDelegate != null)
 				animationCompleteDelegate(this, clipId);
-			return;
-		case tk2dSpriteAnimationClip.WrapMode.PingPong:
-			f = n > 1 ? f % (2 * n - 2) : 0;
-			if (f >= n)
-				f = 2 * n - 2 - f;
-			frame = f;
-			return;
-		default:
-			f %= n;
-			break;
 		}
-		frame = f;
 	}
 }
