@@ -221,9 +221,9 @@ static class Scene1
 		return s;
 	}
 
-	static Collider Box(GameObject g, float size)
+	static BoxCollider Box(GameObject g, float size)
 	{
-		Collider c = B.Add<Collider>(g);
+		BoxCollider c = B.Add<BoxCollider>(g);
 		c.size = new Vector3(size, size, 1);
 		return c;
 	}

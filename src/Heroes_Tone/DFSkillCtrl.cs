@@ -34,7 +34,7 @@ public class DFSkillCtrl : MonoBehaviour {
 		{
 			InGameUICtrl.GetInstance().SetItemIcon( InGameUICtrl.ITEM_ICON.HELMET , false );
 			m_Playctrl.RemoveState( PlayerCtrl.STATE.DEFENSE );
-			m_Playctrl.StopCoroutine( "DfSkill" );			
+			Destroy( m_Playctrl.GetComponentInChildren<DFSkillCtrl>().gameObject );			
 		}
 		
 		StartCoroutine("DfSkill");

@@ -33,7 +33,7 @@ public class DoubleCoinCtrl : MonoBehaviour {
 		if ( m_Playctrl.IsState( PlayerCtrl.STATE.COIN_DOUBLE ) )
 		{
 			m_Playctrl.RemoveState( PlayerCtrl.STATE.COIN_DOUBLE );
-			m_Playctrl.StopCoroutine( "CoinDoubleSkill" );			
+			Destroy( m_Playctrl.GetComponentInChildren<DoubleCoinCtrl>().gameObject );			
 		}
 		
 		StartCoroutine("CoinDoubleSkill");

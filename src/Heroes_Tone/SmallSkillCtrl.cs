@@ -33,7 +33,7 @@ public class SmallSkillCtrl : MonoBehaviour {
 		if ( m_Playctrl.IsState( PlayerCtrl.STATE.SMALL ) )
 		{
 			m_Playctrl.RemoveState( PlayerCtrl.STATE.SMALL );
-			m_Playctrl.StopCoroutine( "SmallSkill" );			
+			Destroy( m_Playctrl.GetComponentInChildren<SmallSkillCtrl>().gameObject );			
 		}
 		
 		StartCoroutine("SmallSkill");

@@ -86,6 +86,6 @@ public class RandomBoxCtrl : MonoBehaviour {
 
         // 이펙트 위치 보정
         effect.transform.position = new Vector3(transform.position.x, transform.position.y, effect.transform.position.z);
-        effect.transform.parent = transform;
+        effect.transform.parent = transform.parent;
     }
 }

@@ -424,6 +424,7 @@ public class RandomPlayerCtrl : MonoBehaviour {
 
             // 착지시 점프 사용값 리셋
             m_JumpCount = JumpCount;
+            m_IsJumpSound = false;
 
             // 이동 값 0
             m_CurrHeight = 0f;

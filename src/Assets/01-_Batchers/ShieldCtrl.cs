@@ -39,6 +39,11 @@ public class ShieldCtrl : MonoBehaviour {
             {
                 ++Count;
             }
+            else
+            {
+                StartCoroutine(DelayDead());
+                StartCoroutine(BlinkAni());
+            }
         }
         else
         {

@@ -21,6 +21,10 @@ public class NetCtrl : MonoBehaviour
 	// Use this for initialization
     void Start()
     {
+		if( Instance != null )
+		{
+			return;
+		}
 		DontDestroyOnLoad( gameObject ) ;
         Instance = this;
         Init();
@@ -128,18 +132,19 @@ public class NetCtrl : MonoBehaviour
         }
         yield return data;
 
+        string text = data.text;
         if ( data.error != null ) {
-            yield break;
+            text = "{\"result\":0,\"message\":\"" + data.error + "\"}";
         }
 
-        GameCtrl.DebugPrint( data.text );
+        GameCtrl.DebugPrint( text );
         if ( obj != null )
         {
-            obj.SendMessage( callbackFunName , data.text );
+            obj.SendMessage( callbackFunName , text );
         }
         else if ( callbackFunName.Length > 0 )
         {
-            gameObject.SendMessage( callbackFunName , data.text );
+            gameObject.SendMessage( callbackFunName , text );
         }
     }
 }

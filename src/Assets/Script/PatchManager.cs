@@ -159,7 +159,11 @@ public class PatchManager : MonoBehaviour
         }
         else
         {
-            StartCoroutine( DownLoadAsset( _PatchDataList[name].Url , name , _PatchDataList[name].version , true ) );
+            _DownLoadComplateList.Remove( name );
+            if ( complate != null )
+            {
+                complate( "No patch data : " + name );
+            }
         }
     }
 

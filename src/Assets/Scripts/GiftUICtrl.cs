@@ -110,7 +110,7 @@ public class GiftUICtrl : MonoBehaviour {
 			
 			if(tempItem.infoData.SN == sn)
 			{
-				Destroy(t.gameObject);
+				RemoveItem(sn, t.gameObject);
 				break;
 			}
 		}

@@ -48,6 +48,7 @@ public class BounceMove : MonoBehaviour
 
 		m_CurPos = m_TargetPos;
 		m_IsBack = true;
+		m_IsAction = true;
 	}
 
 	void Update()
