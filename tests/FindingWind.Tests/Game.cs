@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -56,6 +57,15 @@ public class Game
 	public object Call(string type, string method, params object[] args)
 	{
 		return FindType(type).GetMethod(method).Invoke(null, args);
+	}
+
+	// the game server stops answering: each request fails as on a network error
+	public void ServerDown()
+	{
+		Type request = FindType("UnityEngine.WebRequest"), reply = FindType("UnityEngine.WebReply");
+		Expression error = Expression.MemberInit(Expression.New(reply), Expression.Bind(reply.GetField("Error"), Expression.Constant("Couldn't connect to host")));
+		Delegate serve = Expression.Lambda(typeof(Func<,>).MakeGenericType(request, reply), error, Expression.Parameter(request)).Compile();
+		Call("UnityEngine.Host", "RegisterWeb", "gameserver.example", serve);
 	}
 
 	Type FindType(string name)

@@ -8,7 +8,8 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 // J22-J31: a run on example/Scene1.cs's level for a player who finished the tutorial. Bottom lane (no touch): clouds,
-// blocks, missiles, energy, a helmet; top lane (touch held): the eight notes, then a box for each bonus item.
+// blocks, missiles, energy, a helmet; top lane (touch held): the eight notes, then a box for each bonus item (a second
+// double coin, helmet and small soon after the first).
 public class RunTests
 {
 	// after tapping BT_Start, having bought the ready screen's items (BT_Item_n: 1 booster, 2 shield, 3 bomb, 4 revive; -n: BT_Upgrade_n)
@@ -182,7 +183,8 @@ public class RunTests
 		Game game = Run();
 		game.Do("touch 300 600");
 		List<string> steps = Steps(game, 45);
-		foreach (var item in new Dictionary<string, double> { { "Icon_CoinDouble", 3 }, { "Icon_Magnet", 3 }, { "Icon_Helmet", 3 }, { "scale 0.6", 5 }, { "Cat_Booster", 3 } })
+		// a second double coin, helmet or small box taken while the first acts: its time counts from the second (3 s, 5 s)
+		foreach (var item in new Dictionary<string, double> { { "Icon_CoinDouble", 4.5 }, { "Icon_Magnet", 3 }, { "Icon_Helmet", 4 }, { "scale 0.6", 6.5 }, { "Cat_Booster", 3 } })
 		{
 			double shown = Shown(steps, item.Key).Count * 0.5;
 			Assert.True(shown >= item.Value - 0.5 && shown <= item.Value, item.Key + " " + shown);

@@ -37,6 +37,11 @@ public class SocialTests
 		Assert.Contains("[server] setPresentSend szFriendUserID=100000000000011 -> {\"FriendUserID\"", sent);
 		Assert.DoesNotContain("Mina Park", sent);
 		Assert.Contains("UserName \"Joon Kim\"", sent);
+		game.ServerDown();
+		// a failed request reaches its callback as an error reply: the loading popup closes and the error shows
+		string down = game.Do("tap BT_Tap_GiftBox");
+		Assert.Contains("[loading] off", down);
+		Assert.Contains("[dialog] ErrorCode : 0: Couldn't connect to host (ok)", down);
 	}
 
 	[Fact]
