@@ -1,12 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine): Collider and BoxCollider, a 2D box in x/y for the trigger checks of the frame.
 namespace UnityEngine
 {
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		[System.NonSerialized] internal Rect box;
 		public bool enabled { get; set; } = true;
 
-		internal virtual Rect Box() { return new Rect(transform.position.x, transform.position.y, 0, 0); }
+		internal abstract Rect Box();
 	}
 
 	public class BoxCollider : Collider
