@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using Xunit;
 
-// J03, J05-J10 in the lobby: Facebook login and friends, ranks, rewards, hearts, options, log out and withdraw.
+// In the lobby: Facebook login and friends, ranks, rewards, hearts, options, log out and withdraw.
 public class LobbyTests
 {
 	const string Wed = "2027-01-06";	// a Wednesday: the week ends in 5 days

@@ -7,7 +7,7 @@ using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J22-J31: a run on example/Scene1.cs's level for a player who finished the tutorial. Bottom lane (no touch): clouds,
+// A run on example/Scene1.cs's level for a player who finished the tutorial. Bottom lane (no touch): clouds,
 // blocks, missiles, energy, a helmet; top lane (touch held): the eight notes, then a box for each bonus item (a second
 // double coin, helmet and small soon after the first).
 public class RunTests

@@ -2,7 +2,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J11-J15 from a clean start: the shop (skins, characters, gauges, saved look), the roulettes, the ready screen,
+// From a clean start: the shop (skins, characters, gauges, saved look), the roulettes, the ready screen,
 // gold and heart packs for crystals, crystals from the store (unpaid unless the test itself sets a purchase paid).
 public class ShopTests
 {

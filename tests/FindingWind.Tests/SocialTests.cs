@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-// J16-J21 from a clean start: gift box, friends' hearts, invites, my state, another player's state, achievements.
+// From a clean start: gift box, friends' hearts, invites, my state, another player's state, achievements.
 public class SocialTests
 {
 	const string First = "Panel/Grid/GiftItem(Clone)/Item/", FirstFriend = "RequestUI/Panel/Grid/RequestItem(Clone)/Item/";

@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// J01-J03 from a clean start: server check, patch, login buttons, guest login, the load sequence, the lobby.
+// From a clean start: server check, patch, login buttons, guest login, the load sequence, the lobby.
 public class StartTests
 {
 	[Fact]

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
-// J32-J36: the lobby tutorial, the tutorial run and its end; KR/EN texts; sound; ads; the phone's dialogs and quit.
+// The lobby tutorial, the tutorial run and its end; KR/EN texts; sound; ads; the phone's dialogs and quit.
 public class TutorialTests
 {
 	static readonly string[] LobbyTutorial = Enumerable.Repeat("tap BT_TutoPopup", 10).Append("wait 15").ToArray();
