@@ -58,35 +58,35 @@ public class AchievementsItemCtrl : MonoBehaviour
 				Label_RewardValue.text = "1";
 				break;
 			case (int)SeverMessageCtrl.eRewardType.FACE: // 얼굴
-				var data6 = DataCtrl.GetInstance().ShopDataList.GetHeadData(_achiData.nRewardIndex);
-				if (data6 != null)
+				var headData = DataCtrl.GetInstance().ShopDataList.GetHeadData(_achiData.nRewardIndex);
+				if (headData != null)
 				{
-					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(data6.SN);
-					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, data6);
+					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(headData.SN);
+					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, headData);
 				}
 				break;
 			case (int)SeverMessageCtrl.eRewardType.BODY: // 몸
-				var data7 = DataCtrl.GetInstance().ShopDataList.GetBodyData(_achiData.nRewardIndex);
-				if (data7 != null)
+				var bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(_achiData.nRewardIndex);
+				if (bodyData != null)
 				{
-					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(data7.SN);
-					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, data7);
+					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(bodyData.SN);
+					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, bodyData);
 				}		
 				break;
 			case (int)SeverMessageCtrl.eRewardType.ACC: // 악세사리
-				var data8 = DataCtrl.GetInstance().ShopDataList.GetAccData(_achiData.nRewardIndex);
-				if (data8 != null)
+				var accData = DataCtrl.GetInstance().ShopDataList.GetAccData(_achiData.nRewardIndex);
+				if (accData != null)
 				{
-					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(data8.SN);
-					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, data8);
+					ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(accData.SN);
+					ItemImg.spriteName = GetSkinName(_achiData.nRewardType, accData);
 				}			
 				break;
 			case (int)SeverMessageCtrl.eRewardType.MAN: // 주인공
 				ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(0);
-				var data9 = DataCtrl.GetInstance().ShopDataList.GetManData(_achiData.nRewardIndex);
-				if (data9 != null)
+				var manData = DataCtrl.GetInstance().ShopDataList.GetManData(_achiData.nRewardIndex);
+				if (manData != null)
 				{
-					ItemImg.spriteName = string.Format("All_Dan_{0}{1}", GetGradeName(data9.Grade), data9.SN);
+					ItemImg.spriteName = string.Format("All_Dan_{0}{1}", GetGradeName(manData.Grade), manData.SN);
 				}
 				break;
 		}
@@ -181,22 +181,22 @@ public class AchievementsItemCtrl : MonoBehaviour
 			case (int)SeverMessageCtrl.eRewardType.CAT: // 고양이
 				break;
 			case (int)SeverMessageCtrl.eRewardType.SHOP_ITEM: // 상점아이탬					
-				int num = (int)GameCtrl.eItemNum.N_MAX;
+				int itemSN = (int)GameCtrl.eItemNum.N_MAX;
 				switch (index)
 				{
-					case (int)GameCtrl.eItemNum.N_MAX: num = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_REVIVE; break;
-					case (int)GameCtrl.eItemNum.SM_MAX: num = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_BOOSTER; break;
-					case (int)GameCtrl.eItemNum.WM_MAX: num = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_COIN; break;
-					case (int)GameCtrl.eItemNum.UM_MAX: num = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_DOUBLE; break;
+					case (int)GameCtrl.eItemNum.N_MAX: itemSN = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_REVIVE; break;
+					case (int)GameCtrl.eItemNum.SM_MAX: itemSN = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_BOOSTER; break;
+					case (int)GameCtrl.eItemNum.WM_MAX: itemSN = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_COIN; break;
+					case (int)GameCtrl.eItemNum.UM_MAX: itemSN = (int)GameCtrl.eItemNum.NM_SHOP_ITEM_DOUBLE; break;
 				}
-				BuyItemData data5 = DataCtrl.GetInstance().GetItemData(num);
-				if (data5 != null)
+				BuyItemData itemData = DataCtrl.GetInstance().GetItemData(itemSN);
+				if (itemData != null)
 				{
-					DataCtrl.GetInstance().SetItemData(num, data5.Value + 1);
+					DataCtrl.GetInstance().SetItemData(itemSN, itemData.Value + 1);
 				}
 				else
 				{
-					DataCtrl.GetInstance().SetItemData(num, 1);
+					DataCtrl.GetInstance().SetItemData(itemSN, 1);
 				}
 				break;
 			case (int)SeverMessageCtrl.eRewardType.FACE: // 얼굴

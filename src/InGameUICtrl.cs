@@ -696,10 +696,10 @@ public class InGameUICtrl : MonoBehaviour {
 		ctrl.Label_Level.text 		= DataCtrl.GetInstance().SelectPlayInfo.LevelValue.ToString();
 		
 		int addexp = Mathf.CeilToInt( score * DataCtrl.GetInstance().SelectPlayInfo.AddExp / 10f );
-		float value2 = ( DataCtrl.GetInstance().SelectPlayInfo.CurrExp + addexp ) / ( DataCtrl.GetInstance().SelectPlayInfo.TotalExp );
-		ctrl.Label_Exp.text			= ( Mathf.Clamp( Mathf.Floor( value2 * 100 ), 0, 100 ) ) + "%";
+		float expRate = ( DataCtrl.GetInstance().SelectPlayInfo.CurrExp + addexp ) / ( DataCtrl.GetInstance().SelectPlayInfo.TotalExp );
+		ctrl.Label_Exp.text			= ( Mathf.Clamp( Mathf.Floor( expRate * 100 ), 0, 100 ) ) + "%";
 
-		ctrl.ExpGage.sliderValue 	= value2;
+		ctrl.ExpGage.sliderValue 	= expRate;
 		DataCtrl.GetInstance().SelectPlayInfo.CurrExp += addexp;
 		if( m_IsBestRecord )
 			DataCtrl.GetInstance().SelectPlayInfo.BestDistance = MoveDistance;
@@ -758,13 +758,13 @@ public class InGameUICtrl : MonoBehaviour {
 			if( !jsonData.HasField( "User_AM_SN" ) )
 				continue;
 			
-			ComplateAchievementItemData data2 = new ComplateAchievementItemData();
-			data2.SN = int.Parse( jsonData.GetField( "User_AM_SN" ).ToString() );
-			data2.nIndex = int.Parse( jsonData.GetField( "AM_Index" ).ToString() );
-			data2.nType = int.Parse( jsonData.GetField( "AM_Type" ).ToString() );
-			data2.nRewardType = int.Parse( jsonData.GetField( "AM_Reward_Type" ).ToString() );
-			data2.nRewardIndex = int.Parse( jsonData.GetField( "AM_Reward_Index" ).ToString() );
-			m_listComplateAchievement.Add( data2 );
+			ComplateAchievementItemData achievement = new ComplateAchievementItemData();
+			achievement.SN = int.Parse( jsonData.GetField( "User_AM_SN" ).ToString() );
+			achievement.nIndex = int.Parse( jsonData.GetField( "AM_Index" ).ToString() );
+			achievement.nType = int.Parse( jsonData.GetField( "AM_Type" ).ToString() );
+			achievement.nRewardType = int.Parse( jsonData.GetField( "AM_Reward_Type" ).ToString() );
+			achievement.nRewardIndex = int.Parse( jsonData.GetField( "AM_Reward_Index" ).ToString() );
+			m_listComplateAchievement.Add( achievement );
 		}
 
 		if( m_IsBestRecord )

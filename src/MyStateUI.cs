@@ -126,15 +126,15 @@ public class MyStateUI : UIAnimation
 	void CallBackNationUpdate(string data)
 	{
 		GameCtrl.LodingMessage(false, string.Empty);
-		JSONObject temp = new JSONObject (data);
+		JSONObject json = new JSONObject (data);
 		
-		if (temp.HasField ("message"))
+		if (json.HasField ("message"))
 		{
-			GameCtrl.ShowMessageBox("ErrorCode : " + temp.GetField ("result").ToString(), temp.GetField ("message").ToString(), false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+			GameCtrl.ShowMessageBox("ErrorCode : " + json.GetField ("result").ToString(), json.GetField ("message").ToString(), false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 			return;
 		}		
 
-		GameCtrl.NationType = temp.GetField ("NationType").ToString();
+		GameCtrl.NationType = json.GetField ("NationType").ToString();
 
 		_IsChange = true;
 	}
@@ -154,15 +154,15 @@ public class MyStateUI : UIAnimation
 	void CallBackCommentUpdate(string data)
 	{
 		GameCtrl.LodingMessage(false, string.Empty);
-		JSONObject temp = new JSONObject (data);
+		JSONObject json = new JSONObject (data);
 		
-		if (temp.HasField ("message"))
+		if (json.HasField ("message"))
 		{
-			GameCtrl.ShowMessageBox("ErrorCode : " + temp.GetField ("result").ToString(), temp.GetField ("message").ToString(), false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
+			GameCtrl.ShowMessageBox("ErrorCode : " + json.GetField ("result").ToString(), json.GetField ("message").ToString(), false, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty);
 			return;
 		}
 		
-		GameCtrl.MyComment = temp.GetField ("Comment").ToString();
+		GameCtrl.MyComment = json.GetField ("Comment").ToString();
 		
 		_IsChange = true;
 	}

@@ -65,7 +65,7 @@ public class RandomBoxCtrl : MonoBehaviour {
         item.SendMessage("UseItem", other, SendMessageOptions.DontRequireReceiver);
 
         // 박스 충돌 한 횟수 증가
-        InGameUICtrl.GetInstance().ResultAchData.GetItemCount = ++InGameUICtrl.GetInstance().ResultAchData.GetItemCount;
+        InGameUICtrl.GetInstance().ResultAchData.GetItemCount++;
 
         // 이펙트 출력 하기
         ShowEffect();

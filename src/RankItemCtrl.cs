@@ -57,12 +57,12 @@ public class RankItemCtrl : MonoBehaviour {
 		Shop_SkinData hd = DataCtrl.GetInstance().ShopDataList.GetHeadData(head);
 		Shop_SkinData bd = DataCtrl.GetInstance().ShopDataList.GetBodyData(body);
 		Shop_SkinData ad = DataCtrl.GetInstance().ShopDataList.GetAccData(acc);
-		Shop_SkinData ab = DataCtrl.GetInstance().ShopDataList.GetManData(dan);
+		Shop_SkinData dd = DataCtrl.GetInstance().ShopDataList.GetManData(dan);
 				
 		Playerinfo.ChangeHead(id, hd.Grade, hd.SubSN, true);
 		Playerinfo.ChangeBody(id, bd.Grade, bd.SubSN, true);
 		
-		Playerinfo.ChaangeDandelion(ab.Grade, ab.SN);
+		Playerinfo.ChaangeDandelion(dd.Grade, dd.SN);
 		if(acc > 0)
 		{
 			Playerinfo.ChangeAcc(id, ad.Grade, ad.SubSN, true);	

@@ -77,8 +77,8 @@ public class RequestUICtrl : MonoBehaviour
         for (int i = 0; i < listItem.Count; ++i)
         {
             GameObject item = NGUITools.AddChild(Grid.gameObject, RequestItem);
-            RequestItemCtrl rankitem = item.GetComponentInChildren<RequestItemCtrl>();
-			rankitem.SetData(listItem[i]);
+            RequestItemCtrl requestItem = item.GetComponentInChildren<RequestItemCtrl>();
+			requestItem.SetData(listItem[i]);
         }
 
         Grid.Reposition();

@@ -119,11 +119,11 @@ public class RouletteMenu : MonoBehaviour
 		else if(o.name == "BT_Start")
 		{
 			GameCtrl.ShowMessageBox("CashRoulette", LocalizeCtrl.GetInstance().GetText("SYSTEM_ROULETTE_01"), string.Empty, string.Empty,
-				delegate(string data1) 
+				delegate(string data) 
 				{						
 					TitleUICtrl.GetInstance().GetShopUI().GetComponent<ShopUICtrl>().CallRouletteByCashMoney();						
 				},
-				delegate(string data2) 
+				delegate(string data) 
 				{
 					
 				}

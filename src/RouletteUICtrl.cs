@@ -29,7 +29,7 @@ public class RouletteUICtrl : MonoBehaviour {
 		this.gameObject.SetActive(true);
 		SelectSkin.SetActive(false);
 		Roulette.SetActive(true);
-		AniEvent.rewardAniDelegate = new RouletteAniEvent.CloseCageDelegate(OnRewardAni);
+		AniEvent.rewardAniDelegate = OnRewardAni;
 	}
 
 	private void BT_Roulette(){

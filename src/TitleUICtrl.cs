@@ -250,7 +250,7 @@ public class TitleUICtrl : MonoBehaviour
 
 		float EnergyDesc = 0f;
 		float CloudCrash = 0f;
-		float AddExp = 0f;
+		float EnergyAdd = 0f;
 
 		Shop_SkinData sData = DataCtrl.GetInstance().ShopDataList.GetCharacterData(id);
 		SetCharacterData(sData); // 캐릭터 가진화
@@ -260,8 +260,8 @@ public class TitleUICtrl : MonoBehaviour
 		{
 			if(DataCtrl.GetInstance().HeadItemList[i].ID != id) continue;
 
-			Shop_SkinData data2 = DataCtrl.GetInstance().ShopDataList.GetHeadData(DataCtrl.GetInstance().HeadItemList[i].Grade, id, DataCtrl.GetInstance().HeadItemList[i].SubID);
-			EnergyDesc += data2.EnergyDec;
+			Shop_SkinData skinData = DataCtrl.GetInstance().ShopDataList.GetHeadData(DataCtrl.GetInstance().HeadItemList[i].Grade, id, DataCtrl.GetInstance().HeadItemList[i].SubID);
+			EnergyDesc += skinData.EnergyDec;
 		}
 		
 		// Body -> Crash
@@ -269,8 +269,8 @@ public class TitleUICtrl : MonoBehaviour
 		{
 			if(DataCtrl.GetInstance().BodyItemList[i].ID != id) continue;
 			
-			Shop_SkinData data2 = DataCtrl.GetInstance().ShopDataList.GetBodyData(DataCtrl.GetInstance().BodyItemList[i].Grade, id, DataCtrl.GetInstance().BodyItemList[i].SubID);
-			CloudCrash += data2.CrashAllValue;
+			Shop_SkinData skinData = DataCtrl.GetInstance().ShopDataList.GetBodyData(DataCtrl.GetInstance().BodyItemList[i].Grade, id, DataCtrl.GetInstance().BodyItemList[i].SubID);
+			CloudCrash += skinData.CrashAllValue;
 		}
 
 		// Acc
@@ -279,23 +279,23 @@ public class TitleUICtrl : MonoBehaviour
 		{
 			if(DataCtrl.GetInstance().AccItemList[i].ID != id) continue;
 			
-			Shop_SkinData data2 = DataCtrl.GetInstance().ShopDataList.GetAccData(DataCtrl.GetInstance().AccItemList[i].Grade, id, DataCtrl.GetInstance().AccItemList[i].SubID);
-			AccOpt[data2.SN - 1] += data2.CharOptionValue;
+			Shop_SkinData skinData = DataCtrl.GetInstance().ShopDataList.GetAccData(DataCtrl.GetInstance().AccItemList[i].Grade, id, DataCtrl.GetInstance().AccItemList[i].SubID);
+			AccOpt[skinData.SN - 1] += skinData.CharOptionValue;
 		}
 
 		// Man -> Energy Magnification
 		for(int i = 0 ; i < DataCtrl.GetInstance().DanItemList.Count ; i++)
 		{
-			Shop_SkinData data2 = DataCtrl.GetInstance().ShopDataList.GetManData(DataCtrl.GetInstance().DanItemList[i].Grade, DataCtrl.GetInstance().DanItemList[i].ID);
-			AddExp += data2.EnergyAdd;
+			Shop_SkinData skinData = DataCtrl.GetInstance().ShopDataList.GetManData(DataCtrl.GetInstance().DanItemList[i].Grade, DataCtrl.GetInstance().DanItemList[i].ID);
+			EnergyAdd += skinData.EnergyAdd;
 		}
 
-		DataCtrl.GetInstance().SelectPlayInfo.Gage_EnergyAdd = sData.EnergyAdd + sData.EnergyAdd * (AddExp / 100f);
-		shopUICtrl.Gage_EnergyAdd.sliderValue = AddExp / 100f;
+		DataCtrl.GetInstance().SelectPlayInfo.Gage_EnergyAdd = sData.EnergyAdd + sData.EnergyAdd * (EnergyAdd / 100f);
+		shopUICtrl.Gage_EnergyAdd.sliderValue = EnergyAdd / 100f;
 		shopUICtrl.Gage_EnergyDec.sliderValue = EnergyDesc / 100f;
 		shopUICtrl.Gage_EnergyCrash.sliderValue = CloudCrash / 100f;
 
-		shopUICtrl.Label_EnergyAdd.text = string.Format("{0:0.0}%", AddExp);
+		shopUICtrl.Label_EnergyAdd.text = string.Format("{0:0.0}%", EnergyAdd);
 		shopUICtrl.Label_EnergyDec.text = string.Format("{0:0.0}%", EnergyDesc);
 		shopUICtrl.Label_EnergyCrash.text = string.Format("{0:0.0}%", CloudCrash);
 
@@ -340,7 +340,7 @@ public class TitleUICtrl : MonoBehaviour
 			break;
 		}
 
-		shopUICtrl.Label_CharDesc.text = string.Format(LocalizeCtrl.GetInstance().GetText(string.Format("CHARACTER_OPTION_{0:00}", (int)DataCtrl.GetInstance().SelectPlayInfo.CharacterID)), ACCValue);
+		shopUICtrl.Label_CharDesc.text = string.Format(LocalizeCtrl.GetInstance().GetText(string.Format("CHARACTER_OPTION_{0:00}", DataCtrl.GetInstance().SelectPlayInfo.CharacterID)), ACCValue);
 	}
 
 	void SetCharacterData(Shop_SkinData data)
@@ -536,8 +536,8 @@ public class TitleUICtrl : MonoBehaviour
 		string[] str = o.name.Split(new char[]{'_'});
 		if(str.Length < 3) return;
 
-		int step = int.Parse(str[2]);
-		TutoUICtrl.ShowInfo(step);
+		int index = int.Parse(str[2]);
+		TutoUICtrl.ShowInfo(index);
 	}
 
 	public void StartLogin()
@@ -1139,14 +1139,14 @@ public class TitleUICtrl : MonoBehaviour
 				for(int g = 0 ; g < jsonGrade.list.Count ; g++)
 				{
 					JSONObject jsonGradeData = jsonGrade[g];
-					JSONObject jsonBodyList = jsonGradeData.GetField("accessary_list");
-					for(int h = 0 ; h < jsonBodyList.list.Count ; h++)
+					JSONObject jsonAccList = jsonGradeData.GetField("accessary_list");
+					for(int h = 0 ; h < jsonAccList.list.Count ; h++)
 					{
-						JSONObject jsonBodyItem = jsonBodyList[h];
+						JSONObject jsonAccItem = jsonAccList[h];
 						Shop_SkinData data_ = new Shop_SkinData();
 						data_.SN = int.Parse(jsonItem.GetField("CharacterSN").ToString());
 						data_.Grade = int.Parse(jsonGradeData.GetField("Grade").ToString());
-						data_.SkinSN = int.Parse(jsonBodyItem.GetField("AccessarySN").ToString());
+						data_.SkinSN = int.Parse(jsonAccItem.GetField("AccessarySN").ToString());
 
 						if(data_.Grade == 4)
 						{
@@ -1156,7 +1156,7 @@ public class TitleUICtrl : MonoBehaviour
 						{
 							data_.SubSN = Cnt[g]++;
 						}
-						int BuyType = int.Parse(jsonBodyItem.GetField("BuyType").ToString());
+						int BuyType = int.Parse(jsonAccItem.GetField("BuyType").ToString());
 						data_.IsBuy = BuyType > 0 ? true : false;
 						if(BuyType == 1)
 						{
@@ -1166,21 +1166,21 @@ public class TitleUICtrl : MonoBehaviour
 						{
 							data_.IsCash = true;
 						}
-						data_.Cost = int.Parse(jsonBodyItem.GetField("Cost").ToString());
-						data_.TextID = jsonBodyItem.GetField("TextID").ToString();
-						data_.EnergyAdd = float.Parse(jsonBodyItem.GetField("EnergyAdd").ToString());
-						data_.EnergyDec = float.Parse(jsonBodyItem.GetField("EnergyDesc").ToString());
-						data_.CloudCrash = float.Parse(jsonBodyItem.GetField("CloudCrash").ToString());
-						data_.BlockCrash = float.Parse(jsonBodyItem.GetField("BlockCrash").ToString());
-						data_.MissileCrash = float.Parse(jsonBodyItem.GetField("MissileCrash").ToString());
-						data_.AddMagnetTime = float.Parse(jsonBodyItem.GetField("AddMagnetTime").ToString());
-						data_.AddDoubleCoinTime = float.Parse(jsonBodyItem.GetField("AddDoubleCoinTime").ToString());
-						data_.AddShieldCnt= int.Parse(jsonBodyItem.GetField("AddShieldCnt").ToString());
-						data_.AddExp = float.Parse(jsonBodyItem.GetField("AddExp").ToString());
+						data_.Cost = int.Parse(jsonAccItem.GetField("Cost").ToString());
+						data_.TextID = jsonAccItem.GetField("TextID").ToString();
+						data_.EnergyAdd = float.Parse(jsonAccItem.GetField("EnergyAdd").ToString());
+						data_.EnergyDec = float.Parse(jsonAccItem.GetField("EnergyDesc").ToString());
+						data_.CloudCrash = float.Parse(jsonAccItem.GetField("CloudCrash").ToString());
+						data_.BlockCrash = float.Parse(jsonAccItem.GetField("BlockCrash").ToString());
+						data_.MissileCrash = float.Parse(jsonAccItem.GetField("MissileCrash").ToString());
+						data_.AddMagnetTime = float.Parse(jsonAccItem.GetField("AddMagnetTime").ToString());
+						data_.AddDoubleCoinTime = float.Parse(jsonAccItem.GetField("AddDoubleCoinTime").ToString());
+						data_.AddShieldCnt= int.Parse(jsonAccItem.GetField("AddShieldCnt").ToString());
+						data_.AddExp = float.Parse(jsonAccItem.GetField("AddExp").ToString());
 						
-						data_.EnergyMax = float.Parse(jsonBodyItem.GetField("EnergyMax").ToString());
+						data_.EnergyMax = float.Parse(jsonAccItem.GetField("EnergyMax").ToString());
 						
-						data_.CharOptionValue = float.Parse(jsonBodyItem.GetField("CharOption").ToString());
+						data_.CharOptionValue = float.Parse(jsonAccItem.GetField("CharOption").ToString());
 						
 						DataCtrl.GetInstance().ShopDataList.AccList.Add(data_);
 					}
@@ -1425,13 +1425,13 @@ public class TitleUICtrl : MonoBehaviour
 				{
 					if(headData == null || headData.type == JSONObject.Type.NULL) break;
 					Shop_SkinData shopData = DataCtrl.GetInstance().ShopDataList.GetHeadData(int.Parse(headData.ToString()));
-					ItemData data2 = new ItemData();
-					data2.SN = shopData.SkinSN;
-					data2.ID = shopData.SN;
-					data2.SubID = shopData.SubSN;
-					data2.Grade = shopData.Grade;
-					data2.Value = 1;
-					DataCtrl.GetInstance().HeadItemList.Add(data2);
+					ItemData itemData = new ItemData();
+					itemData.SN = shopData.SkinSN;
+					itemData.ID = shopData.SN;
+					itemData.SubID = shopData.SubSN;
+					itemData.Grade = shopData.Grade;
+					itemData.Value = 1;
+					DataCtrl.GetInstance().HeadItemList.Add(itemData);
 				}
 
 				// body
@@ -1440,13 +1440,13 @@ public class TitleUICtrl : MonoBehaviour
 				{
 					if(bodyData == null || bodyData.type == JSONObject.Type.NULL) break;
 					Shop_SkinData shopData = DataCtrl.GetInstance().ShopDataList.GetBodyData(int.Parse(bodyData.ToString()));
-					ItemData data2 = new ItemData();
-					data2.SN = shopData.SkinSN;
-					data2.ID = shopData.SN;
-					data2.SubID = shopData.SubSN;
-					data2.Grade = shopData.Grade;
-					data2.Value = 1;
-					DataCtrl.GetInstance().BodyItemList.Add(data2);
+					ItemData itemData = new ItemData();
+					itemData.SN = shopData.SkinSN;
+					itemData.ID = shopData.SN;
+					itemData.SubID = shopData.SubSN;
+					itemData.Grade = shopData.Grade;
+					itemData.Value = 1;
+					DataCtrl.GetInstance().BodyItemList.Add(itemData);
 				}
 
 				// acc
@@ -1455,13 +1455,13 @@ public class TitleUICtrl : MonoBehaviour
 				{
 					if(accData == null || accData.type == JSONObject.Type.NULL) break;
 				    Shop_SkinData shopData = DataCtrl.GetInstance().ShopDataList.GetAccData(int.Parse(accData.ToString()));
-					ItemData data2 = new ItemData();
-					data2.SN = shopData.SkinSN;
-					data2.ID = shopData.SN;
-					data2.SubID = shopData.SubSN;
-					data2.Grade = shopData.Grade;
-					data2.Value = 1;
-					DataCtrl.GetInstance().AccItemList.Add(data2);
+					ItemData itemData = new ItemData();
+					itemData.SN = shopData.SkinSN;
+					itemData.ID = shopData.SN;
+					itemData.SubID = shopData.SubSN;
+					itemData.Grade = shopData.Grade;
+					itemData.Value = 1;
+					DataCtrl.GetInstance().AccItemList.Add(itemData);
 				}
 			}
 			
@@ -1471,13 +1471,13 @@ public class TitleUICtrl : MonoBehaviour
 			{
 				if(danData == null || danData.type == JSONObject.Type.NULL) break;
 				Shop_SkinData shopData = DataCtrl.GetInstance().ShopDataList.GetManData(int.Parse(danData.ToString()));
-				ItemData data2 = new ItemData();
-				data2.SN = shopData.SkinSN;
-				data2.ID = shopData.SN;
-				data2.SubID = shopData.SubSN;
-				data2.Grade = shopData.Grade;
-				data2.Value = 1;
-				DataCtrl.GetInstance().DanItemList.Add(data2);
+				ItemData itemData = new ItemData();
+				itemData.SN = shopData.SkinSN;
+				itemData.ID = shopData.SN;
+				itemData.SubID = shopData.SubSN;
+				itemData.Grade = shopData.Grade;
+				itemData.Value = 1;
+				DataCtrl.GetInstance().DanItemList.Add(itemData);
 			}
 
 			// default_item_list
@@ -1920,8 +1920,8 @@ public class TitleUICtrl : MonoBehaviour
 	{
 		for(int i = 0 ; i < ItemList.Length ; i++)
 		{
-			UILabel[] temp = ItemList[i].GetComponentsInChildren<UILabel>();
-			foreach(UILabel label in temp)
+			UILabel[] labels = ItemList[i].GetComponentsInChildren<UILabel>();
+			foreach(UILabel label in labels)
 			{
 				switch(label.name)
 				{
@@ -2027,35 +2027,35 @@ public class TitleUICtrl : MonoBehaviour
 				}
 				break;
 			case 2: // Head
-				Shop_SkinData data1 = DataCtrl.GetInstance().ShopDataList.GetHeadData(itemSN);
-				if(data1 != null)
+				Shop_SkinData headData = DataCtrl.GetInstance().ShopDataList.GetHeadData(itemSN);
+				if(headData != null)
 				{
-					DataCtrl.GetInstance().SetHeadData(data1.SkinSN, data1.Grade, data1.SN, data1.SubSN);
-					GetInstance().SetHead(data1.Grade, data1.SubSN);
+					DataCtrl.GetInstance().SetHeadData(headData.SkinSN, headData.Grade, headData.SN, headData.SubSN);
+					GetInstance().SetHead(headData.Grade, headData.SubSN);
 				}
 				break;
 			case 3: // Body
-				Shop_SkinData data2 = DataCtrl.GetInstance().ShopDataList.GetBodyData(itemSN);
-				if(data2 != null)
+				Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(itemSN);
+				if(bodyData != null)
 				{
-					DataCtrl.GetInstance().SetBodyData(data2.SkinSN, data2.Grade, data2.SN, data2.SubSN);
-					GetInstance().SetBody(data2.Grade, data2.SubSN);
+					DataCtrl.GetInstance().SetBodyData(bodyData.SkinSN, bodyData.Grade, bodyData.SN, bodyData.SubSN);
+					GetInstance().SetBody(bodyData.Grade, bodyData.SubSN);
 				}
 				break;
 			case 4: // Acc
-				Shop_SkinData data3 = DataCtrl.GetInstance().ShopDataList.GetAccData(itemSN);
-				if(data3 != null)
+				Shop_SkinData accData = DataCtrl.GetInstance().ShopDataList.GetAccData(itemSN);
+				if(accData != null)
 				{
-					DataCtrl.GetInstance().SetAccData(data3.SkinSN, data3.Grade, data3.SN, data3.SubSN);
-					GetInstance().SetAcc(data3.Grade, data3.SubSN);
+					DataCtrl.GetInstance().SetAccData(accData.SkinSN, accData.Grade, accData.SN, accData.SubSN);
+					GetInstance().SetAcc(accData.Grade, accData.SubSN);
 				}
 				break;
 			case 5: // Dan
-				Shop_SkinData data4 = DataCtrl.GetInstance().ShopDataList.GetManData(itemSN);
-				if(data4 != null)
+				Shop_SkinData danData = DataCtrl.GetInstance().ShopDataList.GetManData(itemSN);
+				if(danData != null)
 				{
-					DataCtrl.GetInstance().SetDanData(data4.SkinSN, data4.Grade, data4.SN);
-					GetInstance().SetDan(data4.Grade, data4.SN);
+					DataCtrl.GetInstance().SetDanData(danData.SkinSN, danData.Grade, danData.SN);
+					GetInstance().SetDan(danData.Grade, danData.SN);
 				}
 				break;
 			}
