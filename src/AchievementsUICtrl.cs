@@ -165,14 +165,14 @@ public class AchievementsUICtrl : MonoBehaviour {
 		{
 			JSONObject jsonObj = jsonTypeList.list[i] as JSONObject;
 			
-			AchievementTypeData data1 = new AchievementTypeData();
+			AchievementTypeData typeData = new AchievementTypeData();
 			
-			data1.nType = int.Parse(jsonObj.GetField("AM_Type").ToString());
-			data1.nTotalScore = int.Parse(jsonObj.GetField("AM_TotalScore").ToString());
-			data1.nRewordScore = int.Parse(jsonObj.GetField("AM_RewardScore").ToString());
-			data1.nComplateRate = int.Parse(jsonObj.GetField("AM_Complete_Rate").ToString());
+			typeData.nType = int.Parse(jsonObj.GetField("AM_Type").ToString());
+			typeData.nTotalScore = int.Parse(jsonObj.GetField("AM_TotalScore").ToString());
+			typeData.nRewordScore = int.Parse(jsonObj.GetField("AM_RewardScore").ToString());
+			typeData.nComplateRate = int.Parse(jsonObj.GetField("AM_Complete_Rate").ToString());
 			
-			_listAchType.Add(data1);
+			_listAchType.Add(typeData);
 		}
 		// type 0
 		_listItem0.Clear();

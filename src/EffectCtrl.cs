@@ -73,7 +73,7 @@ public class EffectCtrl : MonoBehaviour
     /// <returns>리스트에 등록된 이펙트 객체</returns>
     public GameObject GetEffect(int nIndex)
     {
-        List<int> temp = new List<int>();
+        List<int> removeIndexList = new List<int>();
 
         // 이펙트 리스트를 뒤져서 파괴 되거나
         // 인덱스에 해당되는 아이템을 찾는다.
@@ -82,7 +82,7 @@ public class EffectCtrl : MonoBehaviour
             // 파괴 이펙트를 제거
             if(listEffect[i].Effect == null)
             {
-                temp.Add(i);
+                removeIndexList.Add(i);
             }
             else
             {
@@ -96,11 +96,11 @@ public class EffectCtrl : MonoBehaviour
         }
 
         // 파괴 이펙트를 리스트에서 제거
-        for (int i = temp.Count - 1; i >= 0; i--)
+        for (int i = removeIndexList.Count - 1; i >= 0; i--)
         {
-            listEffect.RemoveAt(temp[i]);
+            listEffect.RemoveAt(removeIndexList[i]);
         }
-        temp.Clear();
+        removeIndexList.Clear();
 
         // 인덱스에 해당되는 이펙트가 없을 경우 새로 생성
         EffectItem newEffect = new EffectItem();

@@ -12,10 +12,10 @@ public class EffectsRemove : MonoBehaviour {
     void Start()
     {
         // Pattern Manager Data 
-        GameObject temp = GameObject.FindWithTag("PatternManager");
-        if (temp != null)
+        GameObject obj = GameObject.FindWithTag("PatternManager");
+        if (obj != null)
         {
-            m_PatternManager = temp.GetComponent<PatternManager>();
+            m_PatternManager = obj.GetComponent<PatternManager>();
         }
 
         // tk2dAnimatedSprite Data

@@ -47,10 +47,10 @@ public class GameCtrl : MonoBehaviour
     {
         if (m_Instance == null)
         {
-            GameObject gameObject = GameObject.Find("GameManager");
-            if (gameObject != null)
+            GameObject obj = GameObject.Find("GameManager");
+            if (obj != null)
             {
-                m_Instance = gameObject.GetComponent<GameCtrl>();
+                m_Instance = obj.GetComponent<GameCtrl>();
             }
         }
         return m_Instance;

@@ -60,12 +60,12 @@ public class GiftUICtrl : MonoBehaviour {
 	void FixedUpdate()
 	{
 		for(int i = 0; i < listItem.Count; i++){
-			Transform temp = Grid.transform.GetChild(i);
+			Transform item = Grid.transform.GetChild(i);
 			
-			if(temp.position.y < -1.5f || temp.position.y > 1f){
-				temp.GetChild(0).gameObject.SetActive(false);
+			if(item.position.y < -1.5f || item.position.y > 1f){
+				item.GetChild(0).gameObject.SetActive(false);
 			}else{
-				temp.GetChild(0).gameObject.SetActive(true);
+				item.GetChild(0).gameObject.SetActive(true);
 			}
 			
 		}
@@ -157,16 +157,16 @@ public class GiftUICtrl : MonoBehaviour {
 		
 		listItem.Clear ();
 		
-		foreach(JSONObject temp in postList.list)
+		foreach(JSONObject post in postList.list)
 		{
 			GiftItemData info = new GiftItemData();
 			
-			info.SN 			= int.Parse(temp.GetField("PostListSN").ToString());
-			info.UserID 		= temp.GetField("FriendUserID").ToString();
-			info.UserName 		= temp.GetField("FriendNickName").ToString();
+			info.SN 			= int.Parse(post.GetField("PostListSN").ToString());
+			info.UserID 		= post.GetField("FriendUserID").ToString();
+			info.UserName 		= post.GetField("FriendNickName").ToString();
 			info.PictureUrl 	= FaceBookServiceCtrl.GetInstance().GetUserPictureURL(info.UserID);
-			info.PostType 		= System.Convert.ToInt32(temp.GetField("PostType").n);
-			info.GiftType 		= System.Convert.ToInt32(temp.GetField("ItemType").n);
+			info.PostType 		= System.Convert.ToInt32(post.GetField("PostType").n);
+			info.GiftType 		= System.Convert.ToInt32(post.GetField("ItemType").n);
 			
 			listItem.Add(info);
 		}

@@ -68,11 +68,11 @@ public class InviteUICtrl : MonoBehaviour {
 						
 						string userIDs = string.Empty;
 						int index = 0;
-						foreach(KeyValuePair<string, FBUserData> key in DataCtrl.GetInstance().FBUserInviteFriendList) {
+						foreach(KeyValuePair<string, FBUserData> pair in DataCtrl.GetInstance().FBUserInviteFriendList) {
 							if(index > 0)
 								userIDs += ",";
 							
-							userIDs += key.Value.UserID;
+							userIDs += pair.Value.UserID;
 							index++;
 						}
 						GameCtrl.LodingMessage(false, string.Empty);

@@ -37,8 +37,8 @@ public class MagnetCtrl : MonoBehaviour {
 		if( !other.CompareTag("Item") )
 			return;
 
-		var obj = other.gameObject.GetComponent<IteamMove>();
-		if( obj != null ) { obj.m_Action = true; }
+		var itemMove = other.gameObject.GetComponent<IteamMove>();
+		if( itemMove != null ) { itemMove.m_Action = true; }
 
 		var movescript = other.gameObject.GetComponent<MoveToPlayer>();
 		if( movescript == null )

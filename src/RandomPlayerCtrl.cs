@@ -66,30 +66,30 @@ public class RandomPlayerCtrl : MonoBehaviour {
     void Start()
     {
         // UI컨트롤러 등록
-        GameObject UIManager = GameObject.FindWithTag("UIManager");
+        GameObject obj = GameObject.FindWithTag("UIManager");
 
-        if (UIManager != null)
+        if (obj != null)
         {
-            m_UICtrl = UIManager.GetComponent<InGameUICtrl>();
+            m_UICtrl = obj.GetComponent<InGameUICtrl>();
         }
 
         // 맵컨틀롤러 등록
-        UIManager = GameObject.FindWithTag("PatternManager");
+        obj = GameObject.FindWithTag("PatternManager");
 
-        if (UIManager != null)
+        if (obj != null)
         {
-            m_PatternManager = UIManager.GetComponent<PatternManager>();
+            m_PatternManager = obj.GetComponent<PatternManager>();
         }
 
         // 기본 맵 이동 속도 등록
         m_Speed = m_PatternManager.InitSpeed;
 
         // 에너지 제어관련 스크립트 등록
-        UIManager = GameObject.FindWithTag("EnegyManager");
+        obj = GameObject.FindWithTag("EnegyManager");
 
-        if (UIManager != null)
+        if (obj != null)
         {
-            m_EnergyManager = UIManager.GetComponent<EnegyManager>();
+            m_EnergyManager = obj.GetComponent<EnegyManager>();
         }
 
         // 에너지 제어 멈추기

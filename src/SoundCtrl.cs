@@ -70,10 +70,10 @@ public class SoundCtrl : MonoBehaviour {
 		if( !DataCtrl.GetInstance().IsFX )
 			return;
 
-        AudioSource obj = GetFxPlayer();
-        obj.volume = SoundFiles[index].Volume;
-        obj.pitch = SoundFiles[index].Pitch;
-        obj.PlayOneShot( SoundFiles[index].Clip );
+        AudioSource player = GetFxPlayer();
+        player.volume = SoundFiles[index].Volume;
+        player.pitch = SoundFiles[index].Pitch;
+        player.PlayOneShot( SoundFiles[index].Clip );
     }
 
     void BGPlay(int index)
