@@ -54,15 +54,15 @@ public class AchievementUI : UIAnimation {
 		
 		switch(data.nRewardType)
 		{
-			case 0: ItemImg.spriteName = "ArchiveIcon_64"; break;
-			case 1: ItemImg.spriteName = "ArchiveIcon_51"; break;
-			case 2: ItemImg.spriteName = "ArchiveIcon_63"; break;
-			case 3: ItemImg.spriteName = "ArchiveIcon_62"; break;
+			case (int)SeverMessageCtrl.eRewardType.COIN: ItemImg.spriteName = "ArchiveIcon_64"; break;
+			case (int)SeverMessageCtrl.eRewardType.GEM: ItemImg.spriteName = "ArchiveIcon_51"; break;
+			case (int)SeverMessageCtrl.eRewardType.SILVER_MEDAL: ItemImg.spriteName = "ArchiveIcon_63"; break;
+			case (int)SeverMessageCtrl.eRewardType.GOLD_MEDAL: ItemImg.spriteName = "ArchiveIcon_62"; break;
 				
-			case 4: ItemImg.spriteName = string.Format("ArchiveIcon_{0}", data.nRewardIndex); break;
-			case 5: ItemImg.spriteName = string.Format("ArchiveIcon_{0}", data.nRewardIndex); break;
+			case (int)SeverMessageCtrl.eRewardType.CAT: ItemImg.spriteName = string.Format("ArchiveIcon_{0}", data.nRewardIndex); break;
+			case (int)SeverMessageCtrl.eRewardType.SHOP_ITEM: ItemImg.spriteName = string.Format("ArchiveIcon_{0}", data.nRewardIndex); break;
 			
-			case 6: 
+			case (int)SeverMessageCtrl.eRewardType.FACE: 
 				Shop_SkinData headData = DataCtrl.GetInstance().ShopDataList.GetHeadData(data.nRewardIndex);
 			
 				if(headData != null)
@@ -73,7 +73,7 @@ public class AchievementUI : UIAnimation {
 				
 				break;
 			
-			case 7: 
+			case (int)SeverMessageCtrl.eRewardType.BODY: 
 			
 				Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(data.nRewardIndex);
 			
@@ -85,7 +85,7 @@ public class AchievementUI : UIAnimation {
 				
 				break;
 			
-			case 8: 
+			case (int)SeverMessageCtrl.eRewardType.ACC: 
 			
 				Shop_SkinData accData = DataCtrl.GetInstance().ShopDataList.GetAccData(data.nRewardIndex);
 			
@@ -97,7 +97,7 @@ public class AchievementUI : UIAnimation {
 				
 				break;
 			
-			case 9: 
+			case (int)SeverMessageCtrl.eRewardType.MAN: 
 			
 				ItemImg.atlas = TitleUICtrl.GetInstance().GetAtlas(0);
 				
@@ -127,9 +127,9 @@ public class AchievementUI : UIAnimation {
 		
 		switch (skinType)
 		{
-			case 6: sName += "Face_"; break;
-			case 7: sName += "Body_"; break;
-			case 8: sName += "Acc_"; break;
+			case (int)SeverMessageCtrl.eRewardType.FACE: sName += "Face_"; break;
+			case (int)SeverMessageCtrl.eRewardType.BODY: sName += "Body_"; break;
+			case (int)SeverMessageCtrl.eRewardType.ACC: sName += "Acc_"; break;
 		}
 		
 		sName += GetGradeName(skin.Grade);

@@ -85,7 +85,7 @@ public class ColorData
 
     public void ChangeColor()
     {
-        GameObject[] BGList = UnityEngine.GameObject.FindGameObjectsWithTag("BG");
+        GameObject[] BGList = GameObject.FindGameObjectsWithTag("BG");
         foreach (GameObject data in BGList)
         {
             data.SendMessage("StartChangeColor",ColorValue);
@@ -148,7 +148,7 @@ public class PatternManager : MonoBehaviour
     {
         if (m_Instance == null)
         {
-            GameObject obj = UnityEngine.GameObject.FindWithTag("PatternManager");
+            GameObject obj = GameObject.FindWithTag("PatternManager");
             m_Instance = obj.GetComponent<PatternManager>();
         }
         return m_Instance;
@@ -275,7 +275,7 @@ public class PatternManager : MonoBehaviour
     {
         int nIndex = Random.Range(0, FeverPatternList[nType].PatternList.Length);
         CurPattern = FeverPatternList[nType].PatternList[nIndex];
-        CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x + (25.1f), CurPattern.transform.position.y, CurPattern.transform.position.z);
+        CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x + 25.1f, CurPattern.transform.position.y, CurPattern.transform.position.z);
         ActivePattern(false);
 
         PatternCtrl pCtrl = CurPattern.GetComponent<PatternCtrl>();
@@ -298,7 +298,7 @@ public class PatternManager : MonoBehaviour
                 CurPattern =
                     RndCharacterPatternList[index].EndPatternList[
                         UnityEngine.Random.Range(0, RndCharacterPatternList[index].EndPatternList.Length)];
-                CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x - (15), CurPattern.transform.position.y, CurPattern.transform.position.z);
+                CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x - 15, CurPattern.transform.position.y, CurPattern.transform.position.z);
                 ActivePattern(false);
                 CreatePattern();
                 return;
@@ -308,7 +308,7 @@ public class PatternManager : MonoBehaviour
                 CurPattern =
                     RndCharacterPatternList[index].StartPatternList[
                         UnityEngine.Random.Range(0, RndCharacterPatternList[index].StartPatternList.Length)];
-                CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x + (2.5f), CurPattern.transform.position.y, CurPattern.transform.position.z);
+                CurPattern.transform.position = new Vector3(InGameUICtrl.GetInstance().MainCamera.transform.position.x + 2.5f, CurPattern.transform.position.y, CurPattern.transform.position.z);
                 ActivePattern(false);
                 m_RndCharIndex = index;
             }
@@ -339,7 +339,7 @@ public class PatternManager : MonoBehaviour
 
         Vector3 currentPos = CurPattern.transform.position;
 
-        float gapX = (26f);
+        float gapX = 26f;
         NextPattern.transform.position = new Vector3(currentPos.x + gapX, currentPos.y, currentPos.z);
         ActivePattern(true);
 

@@ -232,7 +232,7 @@ public class ShopUICtrl : MonoBehaviour {
 		switch(nItemType)
 		{
 		case 1:
-			Shop_SkinData headData = DataCtrl.GetInstance().ShopDataList.GetHeadData(int.Parse(nItemSN.ToString()));
+			Shop_SkinData headData = DataCtrl.GetInstance().ShopDataList.GetHeadData(nItemSN);
 			
 			ItemData headitem = new ItemData();
 			headitem.SN = headData.SkinSN;
@@ -259,7 +259,7 @@ public class ShopUICtrl : MonoBehaviour {
 
 		case 2:
 			
-			Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(int.Parse(nItemSN.ToString()));
+			Shop_SkinData bodyData = DataCtrl.GetInstance().ShopDataList.GetBodyData(nItemSN);
 			
 			ItemData bodyitem = new ItemData();
 			bodyitem.SN = bodyData.SkinSN;
@@ -286,7 +286,7 @@ public class ShopUICtrl : MonoBehaviour {
 
 		case 3:
 			
-			Shop_SkinData accData = DataCtrl.GetInstance().ShopDataList.GetAccData(int.Parse(nItemSN.ToString()));
+			Shop_SkinData accData = DataCtrl.GetInstance().ShopDataList.GetAccData(nItemSN);
 			
 			ItemData accitem = new ItemData();
 			accitem.SN = accData.SkinSN;
@@ -314,7 +314,7 @@ public class ShopUICtrl : MonoBehaviour {
 
 		case 4:
 			
-			Shop_SkinData danData = DataCtrl.GetInstance().ShopDataList.GetManData(int.Parse(nItemSN.ToString()));
+			Shop_SkinData danData = DataCtrl.GetInstance().ShopDataList.GetManData(nItemSN);
 			
 			ItemData danitem = new ItemData();
 			danitem.SN = danData.SkinSN;

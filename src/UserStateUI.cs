@@ -53,6 +53,4 @@ public class UserStateUI : UIAnimation
 			break;
 		}
 	}
-
-	static System.Collections.Generic.Dictionary<string, int> ed;
 }
