@@ -16,8 +16,6 @@ public class MyStateUI : UIAnimation
 
 	bool _IsChange = false;
 
-	static Dictionary<string, int> s_CodeTable;
-
 	void OnEnable()
 	{
 		Label_Level.text = "Lv " + DataCtrl.GetInstance().SelectPlayInfo.LevelValue.ToString();
